@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class UIBuff : MonoBehaviour
+{
+    public GameObject   BGPanel;
+    public GameObject   BuffPanel;
+
+    public UIBuff()
+    {
+
+    }
+}

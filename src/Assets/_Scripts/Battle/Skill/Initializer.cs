@@ -1,0 +1,11 @@
+using UnityEngine;
+public class Initializer : MonoBehaviour 
+{	
+    void Update()
+    {
+    }
+
+	void Start () 
+	{
+	}
+}
