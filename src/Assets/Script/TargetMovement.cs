@@ -85,7 +85,7 @@ public class TargetMovement : MonoBehaviour {
         
         if (Application.isEditor)
         {
-            if (GameManager.Instance.eGameState == GameManager.GAME_STATE.STATE_INGAME)
+            if (GameManager.Instance.eGameState == Gloval.E_GAME_STATE.TITLE)
             {
                 if (Input.GetKeyDown(KeyCode.KeypadEnter))
                 {
@@ -93,7 +93,7 @@ public class TargetMovement : MonoBehaviour {
                 }
             }
 
-            if (playerActor.IsDead || GameManager.Instance.eGameState == GameManager.GAME_STATE.STATE_INGAME)
+            if (playerActor.IsDead || GameManager.Instance.eGameState == Gloval.E_GAME_STATE.TITLE)
                 return;
 
             #region super temp move....

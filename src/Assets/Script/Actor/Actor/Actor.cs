@@ -31,7 +31,7 @@ public abstract class Actor : MonoBehaviour
 
 	public bool bGuideTartget;    
 
-	public Gloval.E_CONDITION eCondition = Gloval.E_CONDITION.CON_NONE;
+	public Gloval.E_CONDITION eCondition = Gloval.E_CONDITION.NONE;
 
 	public float ConditionDuration = 0.0f;
 

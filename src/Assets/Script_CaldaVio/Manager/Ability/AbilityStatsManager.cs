@@ -1,17 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class AStatsDTO{
-	public long uno { get; set; }
-	public int Index { get; set; }
-	public int Type { get; set; }
-	public string Atlas { get; set; }
-	public string Icon { get; set; }
-	public string Name { get; set; }
-	public int Level { get; set ;}
-	public float Value { get; set ;}
-	public int Cost { get; set ;}
-}
 
 public class AbilityStatsManager {
 	public static Dictionary<long, AStatsDTO> dtoList;

@@ -676,7 +676,7 @@ public class PlayerActor : Actor
             AbilityStatsManager._ProfileLevelUp();
             for (int i = Random.Range(10, 21),count = 0; count < i; ++count )
             {
-                GameObject GoEXPOrb = PathTable.GetDropItem((int)Gloval.e_DropItemType.E_EXP, 0.0f);
+                GameObject GoEXPOrb = PathTable.GetDropItem((int)Gloval.e_ItemType.E_EXP, 0.0f);
                 
                 if(null != GoEXPOrb)
                 {

@@ -21,7 +21,7 @@ public class TargetFollowCamera : MonoBehaviour
     bool bWaveMoveOnce = false;
     void Start()
     {
-        if (Gloval.E_GAME_STATE.TOWNSCENE == GameManager.Instance.eGameState)
+        if (Gloval.E_GAME_STATE.TITLE == GameManager.Instance.eGameState)
         {
             target = GameObject.Find("CampFire").transform;
         }
@@ -30,7 +30,7 @@ public class TargetFollowCamera : MonoBehaviour
 
     public void LateUpdate()
     {
-        if (Gloval.E_GAME_STATE.TOWNSCENE != GameManager.Instance.eGameState)
+        if (Gloval.E_GAME_STATE.TITLE != GameManager.Instance.eGameState)
         {
             Camera.main.fieldOfView = MoveZoneCamera_Fov;
             var actorPosition = new Vector3(target.position.x, 0f, -target.transform.position.z);

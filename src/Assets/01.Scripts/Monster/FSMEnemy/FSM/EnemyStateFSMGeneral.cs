@@ -185,9 +185,9 @@ public class EnemyStateFSMGeneral : FSMState
             }
 
 
-            GameObject DieEffect = Instantiate(EnemyOwner.DieEffect);
+            GameObject dieEffect = Instantiate(EnemyOwner.DieEffect);
 
-            DieEffect.transform.position = transform.position;
+            dieEffect.transform.position = transform.position;
 
             Destroy(this.gameObject);
 

@@ -104,4 +104,10 @@ public class Gloval {
 		E_MP		= 4,
 		E_EXP		= 5,
 	}
+	
+	public enum Reward_Type
+	{
+		Gold		= 1,
+		Key			= 2,
+	}
 }

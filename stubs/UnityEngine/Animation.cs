@@ -1,0 +1,124 @@
+// Stand-in for Unity's legacy Animation: clips by name, Play, CrossFade, IsPlaying, states with their
+// length from the clip, and the events that a clip lists, sent as messages to the object when the clip
+// plays past their time. A clip's file is blank, or lists its length and events:
+// {"length": 1.0, "events": [{"time": 0.4, "function": "CreateProjectileEffect"}]}
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+    public enum QueueMode { CompleteOthers, PlayNow }
+    public enum AnimationBlendMode { Blend, Additive }
+
+    public class AnimationClip : Object
+    {
+        public float length = 1f;
+        public WrapMode wrapMode;
+        public bool legacy = true;
+        internal List<KeyValuePair<float, string>> events = new List<KeyValuePair<float, string>>();
+
+        internal static AnimationClip FromText(string text)
+        {
+            AnimationClip clip = new AnimationClip();
+            if (text.Trim().Length == 0) return clip;
+            JsonElement e = JsonDocument.Parse(text).RootElement, x;
+            if (e.TryGetProperty("length", out x)) clip.length = x.GetSingle();
+            if (e.TryGetProperty("wrapMode", out x)) clip.wrapMode = (WrapMode)System.Enum.Parse(typeof(WrapMode), x.GetString());
+            if (e.TryGetProperty("events", out x))
+                foreach (JsonElement ev in x.EnumerateArray())
+                    clip.events.Add(new KeyValuePair<float, string>(ev.GetProperty("time").GetSingle(), ev.GetProperty("function").GetString()));
+            return clip;
+        }
+    }
+
+    public class AnimationState
+    {
+        public AnimationClip clip;
+        public string name;
+        public float speed = 1f, time, weight;
+        public WrapMode wrapMode;
+        public bool enabled;
+        public int layer;
+        public AnimationBlendMode blendMode;
+        public float length { get { return clip.length; } }
+        public float normalizedTime { get { return length > 0 ? time / length : 0; } set { time = value * length; } }
+    }
+
+    public class Animation : Behaviour, IEnumerable, IEngineTick
+    {
+        public AnimationClip clip;
+        public AnimationClip[] clips = new AnimationClip[0];
+        public bool playAutomatically = true;
+        public WrapMode wrapMode;
+        Dictionary<string, AnimationState> states;
+
+        Dictionary<string, AnimationState> States
+        {
+            get
+            {
+                if (states == null)
+                {
+                    states = new Dictionary<string, AnimationState>();
+                    foreach (AnimationClip c in clips.Concat(new[] { clip }).Where(c => c != null)) AddClip(c, c.name);
+                }
+                return states;
+            }
+        }
+
+        public AnimationState this[string name] { get { AnimationState s; return States.TryGetValue(name, out s) ? s : null; } }
+        public bool isPlaying { get { return States.Values.Any(s => s.enabled); } }
+        public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
+        public int GetClipCount() { return States.Count; }
+        public AnimationClip GetClip(string name) { AnimationState s = this[name]; return s == null ? null : s.clip; }
+        public void AddClip(AnimationClip c, string name)
+        {
+            States[name] = new AnimationState { clip = c, name = name, wrapMode = c.wrapMode };
+        }
+        public void RemoveClip(string name) { States.Remove(name); }
+        public void RemoveClip(AnimationClip c) { foreach (string n in States.Where(p => p.Value.clip == c).Select(p => p.Key).ToList()) States.Remove(n); }
+
+        public bool Play() { return clip != null && Play(clip.name); }
+        public bool Play(string name) { return Play(name, PlayMode.StopSameLayer); }
+        public bool Play(string name, PlayMode mode)
+        {
+            AnimationState s = this[name];
+            if (s == null) return false;
+            foreach (AnimationState o in States.Values) if (o != s) o.enabled = false;
+            if (!s.enabled) s.time = 0;
+            s.enabled = true;
+            return true;
+        }
+        public void CrossFade(string name) { Play(name); }
+        public void CrossFade(string name, float fade) { Play(name); }
+        public void CrossFade(string name, float fade, PlayMode mode) { Play(name); }
+        public AnimationState CrossFadeQueued(string name) { Play(name); return this[name]; }
+        public void Stop() { foreach (AnimationState s in States.Values) { s.enabled = false; s.time = 0; } }
+        public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.enabled = false; s.time = 0; } }
+        public void Rewind(string name) { AnimationState s = this[name]; if (s != null) s.time = 0; }
+        public void Sample() { }
+
+        public IEnumerator GetEnumerator() { return States.Values.ToList().GetEnumerator(); }
+
+        void IEngineTick.Tick()
+        {
+            if (!enabled) return;
+            if (playAutomatically && states == null && clip != null) Play(clip.name);
+            foreach (AnimationState s in States.Values.Where(x => x.enabled).ToList())
+            {
+                float before = s.time;
+                s.time += Time.deltaTime * s.speed;
+                foreach (KeyValuePair<float, string> ev in s.clip.events)
+                    if (ev.Key >= before && ev.Key < s.time || before == 0 && ev.Key == 0 && s.time > 0)
+                        gameObject.SendMessage(ev.Value, SendMessageOptions.DontRequireReceiver);
+                WrapMode mode = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
+                if (s.time < s.length || mode == WrapMode.ClampForever) continue;
+                if (mode == WrapMode.Loop || mode == WrapMode.PingPong) s.time -= s.length;
+                else s.enabled = false;
+            }
+        }
+    }
+}
