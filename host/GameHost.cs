@@ -10,7 +10,7 @@ using UnityEngine;
 public static class GameHost
 {
     // The scene "0_1": its root objects, in the order Unity wakes them.
-    public static readonly string[] Scene = { "Scene/Main Camera", "UIManager", "Scene/Player", "SystemPrefab/InGameManager", "SystemPrefab/GameManager" };
+    public static readonly string[] Scene = { "UIManager", "Scene/Player", "SystemPrefab/InGameManager", "SystemPrefab/GameManager", "Scene/Main Camera" };
 
     public static void Load()
     {
@@ -23,9 +23,10 @@ public static class GameHost
     {
         string[] w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0 || w[0].StartsWith("#")) return "";
-        string result = "";
         GameObject target = w.Length > 1 && w[0] != "wait" && w[0] != "key" ? Find(w[1]) : null;
         if (target == null && w.Length > 1 && w[0] != "wait" && w[0] != "key" && w[0] != "show") return "no active object " + w[1] + "\n";
+        Collider touchable = target == null ? null : target.GetComponent<Collider>();
+        if (touchable != null && !touchable.enabled && w[0] != "show") return w[1] + " can't be touched now\n";
         switch (w[0])
         {
             case "click": target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver); break;
@@ -47,7 +48,7 @@ public static class GameHost
         }
         if (w[0] != "wait") EngineLoop.Step();
         if (EngineLoop.RequestedScene != null) Load();
-        return result;
+        return "";
     }
 
     static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
@@ -78,8 +79,8 @@ public static class GameHost
         sb.Append(' ', depth * 2).Append(t.name);
         UILabel label = t.GetComponent<UILabel>();
         UISprite sprite = t.GetComponent<UISprite>();
-        if (label != null) sb.Append(" \"").Append(label.text.Replace("\n", "\\n")).Append('"');
-        if (sprite != null && sprite.spriteName != "") sb.Append(" [").Append(sprite.spriteName).Append(sprite.fillAmount < 1f ? " " + sprite.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : "").Append(']');
+        if (label != null && label.enabled) sb.Append(" \"").Append(label.text.Replace("\n", "\\n")).Append('"');
+        if (sprite != null && sprite.enabled && sprite.spriteName != "") sb.Append(" [").Append(sprite.spriteName).Append(sprite.fillAmount < 1f ? " " + sprite.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : "").Append(']');
         sb.Append('\n');
         foreach (Transform child in t) Show(child, depth + 1, sb);
     }

@@ -252,12 +252,19 @@ namespace UnityEngine
             for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
                 MethodInfo[] ms = t.GetMethods(Flags).Where(m => m.Name == name && m.GetParameters().Length <= 1).ToArray();
-                MethodInfo one = ms.FirstOrDefault(m => m.GetParameters().Length == 1 && (value == null ? !m.GetParameters()[0].ParameterType.IsValueType : m.GetParameters()[0].ParameterType.IsInstanceOfType(value)));
+                MethodInfo one = ms.FirstOrDefault(m => m.GetParameters().Length == 1 && Accepts(m.GetParameters()[0].ParameterType, value));
                 if (one != null) return one;
                 MethodInfo none = ms.FirstOrDefault(m => m.GetParameters().Length == 0) ?? ms.FirstOrDefault();
                 if (none != null) return none;
             }
             return null;
+        }
+
+        // A clicked object stands for its component where the handler takes one, as NGUI's event parameters do.
+        static bool Accepts(Type p, object value)
+        {
+            if (value == null) return !p.IsValueType;
+            return p.IsInstanceOfType(value) || value is GameObject && typeof(Component).IsAssignableFrom(p) && ((GameObject)value).GetComponent(p) != null;
         }
 
         internal static bool Call(Component c, string name, object value = null)
@@ -268,6 +275,7 @@ namespace UnityEngine
             if (m.GetParameters().Length == 1)
             {
                 Type p = m.GetParameters()[0].ParameterType;
+                if (value is GameObject && typeof(Component).IsAssignableFrom(p)) value = ((GameObject)value).GetComponent(p);
                 args = new[] { value ?? (p.IsValueType ? Activator.CreateInstance(p) : null) };
             }
             try
