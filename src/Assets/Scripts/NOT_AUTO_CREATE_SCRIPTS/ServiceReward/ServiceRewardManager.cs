@@ -226,7 +226,7 @@ public class ServiceRewardManager
 	{
     	Dictionary<long, IAmuletDTO> tmpInvenDic = InvenAmuletManager._getList();
 		IAmuletDTO tmpIAmuletInfo = new IAmuletDTO ();
-		DataFace_base tmpDataAmulet_base = new DataFace_base ();
+		DataAmulet_base tmpDataAmulet_base = new DataAmulet_base ();
 
 		tmpIAmuletInfo.uno = long.Parse(_ranKey());
 		tmpIAmuletInfo.Index = _RewardItemDTO.ItemIndex;
@@ -440,7 +440,7 @@ public class ServiceRewardManager
 	{
     	Dictionary<long, IAmuletDTO> tmpInvenDic = InvenAmuletManager._getList();
 		IAmuletDTO tmpIAmuletInfo = new IAmuletDTO ();
-		DataFace_base tmpDataAmulet_base = new DataFace_base ();
+		DataAmulet_base tmpDataAmulet_base = new DataAmulet_base ();
 		
 		tmpIAmuletInfo.uno = long.Parse(_ranKey());
 		tmpIAmuletInfo.Index = _ShopItemInfo.ItemIndex;

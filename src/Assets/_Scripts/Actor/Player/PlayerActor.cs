@@ -369,7 +369,7 @@ public class PlayerActor : Actor
         equipdto = InvenEquipmentManager._changeEquip(equipdto, "face", equipdto.face_uno);
 
         Dictionary<long, IFaceDTO> ifacelist = InvenFaceManager._getList();
-        IFaceDTO ifaceDTO = InvenFaceManager._getOne(ifacelist, (int)equipdto.face_uno);
+        IFaceDTO ifaceDTO = InvenFaceManager._getOne(ifacelist, equipdto.face_uno);
 
         if (ifaceDTO != null)
         {
@@ -394,7 +394,7 @@ public class PlayerActor : Actor
         equipdto = InvenEquipmentManager._changeEquip(equipdto, "armor", equipdto.armor_uno);
 
         Dictionary<long, IArmorDTO> iarmorlist = InvenArmorManager._getList();
-        IArmorDTO iarmorDTO = InvenArmorManager._getOne(iarmorlist, (int)equipdto.armor_uno);
+        IArmorDTO iarmorDTO = InvenArmorManager._getOne(iarmorlist, equipdto.armor_uno);
 
         AnimationEvent animationEvent = Model.GetComponent<AnimationEvent>();
         PathTable.ChangeArmorSkinMesh(animationEvent.EquipArmor, iarmorDTO.Prefab, false);
@@ -463,7 +463,7 @@ public class PlayerActor : Actor
     public void EquipmenetWeapon()
     {
         Dictionary<long, IWeaponDTO> iweaponlist = InvenWeaponManager._getList();
-        IWeaponDTO iweaponDTO = InvenWeaponManager._getOne(iweaponlist, (int)equipdto.weapon_a_uno);
+        IWeaponDTO iweaponDTO = InvenWeaponManager._getOne(iweaponlist, equipdto.weapon_a_uno);
 
         int equipType = iweaponDTO.HandType;
 
@@ -579,7 +579,7 @@ public class PlayerActor : Actor
     public void SetCurrentWeaponAniClip(IEquipDTO _Iequipdto)
     {
         Dictionary<long, IWeaponDTO> iweaponlist = InvenWeaponManager._getList();
-        IWeaponDTO iweaponDTO = InvenWeaponManager._getOne(iweaponlist, (int)_Iequipdto.weapon_a_uno);
+        IWeaponDTO iweaponDTO = InvenWeaponManager._getOne(iweaponlist, _Iequipdto.weapon_a_uno);
 
         PathTable.GetWeaponAniClip(this, ref SkillAnimation, iweaponDTO.Skill_Ani);
         GetAnimationClip();
