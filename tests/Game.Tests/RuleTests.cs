@@ -1,0 +1,159 @@
+// The rules the jobs rest on, computed by the game's managers from the shipped tables and saves.
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+public class RuleTests
+{
+    static IProfileDTO Profile() { return InvenProfileManager._getOne(InvenProfileManager._getList(), 0); }
+
+    [Fact]
+    public void AbilityLevelUpsChargeTheirCostRaiseItAndAreReadBack()
+    {
+        using (Play game = new Play())
+        {
+            Dictionary<long, AStatsDTO> stats = AbilityStatsManager._getList();
+            int cost = stats[5].Cost;
+            Profile().Gold = 100;
+            Assert.Equal(2, AbilityStatsManager._StatsLevelUp(stats, 5));
+            Assert.Equal(100 - cost, Profile().Gold);
+            Assert.Equal(cost * 2, stats[5].Cost);
+
+            Dictionary<long, AWeaponDTO> skills = AbilityWeaponManager._getList();
+            int skillCost = skills[1101].Cost;
+            Profile().Gold = skillCost - 1;
+            Assert.Equal(-1, AbilityWeaponManager._SkillLevelUp(skills, 1101));
+            Assert.Equal(1, skills[1101].Level);
+            Profile().Gold = skillCost;
+            Assert.Equal(2, AbilityWeaponManager._SkillLevelUp(skills, 1101));
+            Assert.Equal(0, Profile().Gold);
+
+            game.Start();
+            Assert.Equal(2, AbilityStatsManager._getList()[5].Level);
+            Assert.Equal(2, AbilityWeaponManager._getList()[1101].Level);
+            Assert.Equal(0, Profile().Gold);
+        }
+    }
+
+    [Fact]
+    public void StagesCycleBattleShopBattleChestAfterTheTutorial()
+    {
+        using (Play game = new Play())
+        {
+            Assert.Equal(4, PortalManager._Init().StageType);
+            Profile().tutorial = 4023;
+            List<int> types = new List<int>();
+            for (int i = 0; i < 4; i++)
+            {
+                types.Add(PortalManager._Init().StageType);
+                if (types[i] == 1) Profile().StageFlag++;
+            }
+            Assert.Equal(new[] { 1, 3, 1, 2 }, types);
+        }
+    }
+
+    [Fact]
+    public void FinishingAStageAdvancesItAndDeathStepsBack()
+    {
+        using (Play game = new Play())
+        {
+            IProfileDTO p = Profile();
+            p.tutorial = 4023;
+            p.CurStage = 5;
+            long theme = p.CurTheme, level = p.StageLevel, gold = p.Gold;
+            BattleStageManager._Finish(new BattleResultDTO { Result = 1, GetGold = 30, GetKey = 1, GetExp = 5, KillCount = 4 });
+            Assert.Equal(theme + 1, Profile().CurTheme);
+            Assert.Equal(1, Profile().CurStage);
+            Assert.Equal(level + 1, Profile().StageLevel);
+            Assert.Equal(gold + 30, Profile().Gold);
+            Assert.Equal(4, DiaryStaticsManager._GetStastics().KillEnemy);
+
+            BattleStageManager._Finish(new BattleResultDTO { Result = 2 });
+            Assert.Equal(level, Profile().StageLevel);
+            game.Start();
+            Assert.Equal(theme + 1, Profile().CurTheme);
+        }
+    }
+
+    [Fact]
+    public void ALevelUpPaysGoldAndRaisesTheExpNeeded()
+    {
+        using (Play game = new Play())
+        {
+            IProfileDTO p = Profile();
+            long level = p.Level, gold = p.Gold, maxExp = p.MaxExp;
+            p.StageLevel = 3;
+            p.CurExp = maxExp;
+            AbilityStatsManager._ProfileLevelUp();
+            Assert.Equal(level + 1, Profile().Level);
+            Assert.Equal(gold + 200, Profile().Gold);
+            Assert.Equal(maxExp + 25, Profile().MaxExp);
+            Assert.Equal(0, Profile().CurExp);
+        }
+    }
+
+    [Fact]
+    public void EnemiesGrowWithProgressAndHitsFollowAttackLessDefence()
+    {
+        using (Play game = new Play())
+        {
+            DataEnemy_base row = new DataEnemy_base();
+            row._set(25000101);
+            IProfileDTO p = Profile();
+            p.StageLevel = 4;
+            p.CurTheme = 3;
+            EnemyStatsDTO enemy = EnemyStatsManager._getBattleStatsAdd(row, p);
+            Assert.Equal((int)(row.Sts_life + 4 * 5f + 2 * 5f), enemy.LifeMax);
+            Assert.Equal((int)(row.Sts_atk + 4 * 1.5f), enemy.AttackPoint);
+
+            CombatStatsManager combat = new CombatStatsManager();
+            for (int i = 0; i < 20; i++)
+            {
+                int damage = combat._getDamage(100, 20);
+                Assert.InRange(damage, 72, 88);
+            }
+            Assert.Equal(1, combat._getDamage(5, 20));
+            Assert.Equal(0f, combat._getStiff(1f, 3f));
+            Assert.Equal(2f, combat._getSlow(5f, 3f));
+        }
+    }
+
+    [Fact]
+    public void TheShopRollsThreeItemsEachAndSellsOnlyForEnoughGold()
+    {
+        using (Play game = new Play())
+        {
+            ShopStageDTO shop = ShopStageManager._init();
+            Assert.Equal(new[] { 0, 1, 2, 3, 4 }, shop.ShopItemList.Select(l => l.ShopType));
+            Assert.All(shop.ShopItemList, l => Assert.Equal(3, l.ItemList.Count));
+
+            ShopItemDTO weapon = shop.ShopItemList[0].ItemList[0];
+            int owned = InvenWeaponManager._getList().Count;
+            Profile().Gold = weapon.Cost_Value - 1;
+            ServiceRewardManager._getShopItem(weapon);
+            Assert.Equal(owned, InvenWeaponManager._getList().Count);
+            Profile().Gold = weapon.Cost_Value;
+            ServiceRewardManager._getShopItem(weapon);
+            Assert.Equal(owned + 1, InvenWeaponManager._getList().Count);
+            Assert.Equal(0, Profile().Gold);
+        }
+    }
+
+    [Fact]
+    public void ChestsCostKeysAndCreditTheirReward()
+    {
+        using (Play game = new Play())
+        {
+            ChestStageDTO stage = ChestStageManager._Init();
+            Assert.NotEmpty(stage.ChestList);
+            Assert.All(stage.ChestList, c => Assert.Equal(ChestStageManager.getChestKeyCost(Profile()), c.ChestKey));
+
+            ChestDTO chest = stage.ChestList.First(c => c.RewardItemDTO.ItemType == 1 || c.RewardItemDTO.ItemType == 3);
+            Profile().Key = chest.ChestKey;
+            long gold = Profile().Gold; int weapons = InvenWeaponManager._getList().Count;
+            ServiceRewardManager._getChestReward(chest);
+            Assert.Equal(0, Profile().Key);
+            Assert.True(Profile().Gold > gold || InvenWeaponManager._getList().Count == weapons + 1);
+        }
+    }
+}
