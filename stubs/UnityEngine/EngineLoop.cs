@@ -61,13 +61,9 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Time.realtimeSinceStartup += FrameStep;
 
+            StartNew();
             Physics.Simulate();
-            foreach (MonoBehaviour mb in Live<MonoBehaviour>())
-            {
-                if (!mb.awoken) Awaken(mb);
-                if (mb.destroyed || !mb.enabled || !mb.gameObject.activeInHierarchy) continue;
-                if (!mb.started) { mb.started = true; Messages.Call(mb, "Start"); }
-            }
+            StartNew();
             foreach (MonoBehaviour mb in Live<MonoBehaviour>()) if (mb.started) Call(mb, "Update");
             Coroutines.Step();
             foreach (Component c in Live<Component>()) if (c is IEngineTick) Try(((IEngineTick)c).Tick);
@@ -76,6 +72,17 @@ namespace UnityEngine
             foreach (KeyValuePair<Object, float> d in doomed.ToArray())
                 if (d.Value <= Time.time) { doomed.Remove(d); DestroyNow(d.Key); }
             Input.EndFrame();
+        }
+
+        // Wakes and starts what has come alive since the last pass, before its first contact or Update.
+        static void StartNew()
+        {
+            foreach (MonoBehaviour mb in Live<MonoBehaviour>())
+            {
+                if (!mb.awoken) Awaken(mb);
+                if (mb.destroyed || !mb.enabled || !mb.gameObject.activeInHierarchy) continue;
+                if (!mb.started) { mb.started = true; Messages.Call(mb, "Start"); }
+            }
         }
 
         static void Call(MonoBehaviour mb, string method)

@@ -11,9 +11,19 @@ public class Play : IDisposable
     public readonly string Save = Path.Combine(Path.GetTempPath(), "cyrovan-test-" + Guid.NewGuid().ToString("N"));
     public int ExceptionsBefore;
 
-    public Play()
+    // A new player, or one past the tutorial: the bag's weapon, face and armor on, attack and Slash upgraded.
+    public Play(bool pastTutorial = false)
     {
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Save);
+        if (pastTutorial)
+        {
+            Directory.CreateDirectory(Save);
+            string player = Path.Combine(Resources.Root, "Player");
+            File.WriteAllText(Path.Combine(Save, "Inven.txt"), File.ReadAllText(Path.Combine(player, "Inven.txt"))
+                .Replace("|4001|", "|4023|").Replace("-1|3|-1|-1|-1", "1|3|2|-1|-1"));
+            File.WriteAllText(Path.Combine(Save, "Ability.txt"), File.ReadAllText(Path.Combine(player, "Ability.txt"))
+                .Replace("\n5|1\n", "\n5|5\n").Replace("\n1101|1\n", "\n1101|2\n"));
+        }
         Start();
     }
 
@@ -29,6 +39,25 @@ public class Play : IDisposable
         string shown = "";
         foreach (string e in events) shown += GameHost.Do(e);
         return shown;
+    }
+
+    // Holds the move stick pushed that way for a while.
+    public string Walk(int dx, int dy, float seconds)
+    {
+        return Do("press MoveControl", "drag MoveControl " + dx + " " + dy, "wait " + seconds, "release MoveControl");
+    }
+
+    // Swings the skill stick left and right, casting, that many times.
+    public void Fight(int times)
+    {
+        Do("press AttackControl", "drag AttackControl 60 0");
+        for (int i = 0; i < times; i++)
+            foreach (int dx in new[] { -120, 120 })
+            {
+                Do("wait 1.2", "drag AttackControl " + dx + " 0");
+                for (int j = 0; j < 3; j++) Do("wait 0.15", "drag AttackControl 0 0");
+            }
+        Do("release AttackControl");
     }
 
     public T Find<T>(string name) where T : Component { return GameHost.Find(name).GetComponent<T>(); }

@@ -15,3 +15,33 @@ public class StartTests
         }
     }
 }
+
+public class HudTests
+{
+    [Fact]
+    public void PauseStopsGameTimeAndTheSoundSwitchIsSaved()
+    {
+        using (Play game = new Play())
+        {
+            game.Do("click BGCollider", "wait 3");
+            string hud = game.Do("show UIManager");
+            Assert.Contains("Gold \"100\"", hud);
+            Assert.Contains("Key \"0\"", hud);
+
+            game.Do("click PauseBtn");
+            float paused = UnityEngine.Time.time;
+            game.Do("wait 1");
+            Assert.Equal(paused, UnityEngine.Time.time);
+            game.Do("click ReplayBtn", "wait 1");
+            Assert.True(UnityEngine.Time.time > paused + 0.9f);
+
+            game.Do("click Sound");
+            Assert.Equal(0f, UnityEngine.AudioListener.volume);
+            game.Start();
+            Assert.Equal(0f, UnityEngine.AudioListener.volume);
+            game.Do("click BGCollider", "wait 3", "click Sound");
+            Assert.Equal(1f, UnityEngine.AudioListener.volume);
+            Assert.Equal(0, game.Exceptions);
+        }
+    }
+}

@@ -1,0 +1,62 @@
+// The stages, played through the start by a player past the tutorial.
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class StageTests
+{
+    static IProfileDTO Profile() { return GameManager.Instance.playerActor.Profile; }
+
+    [Fact]
+    public void ABattleStageLoadsFightsDropsAndClearsToTheShop()
+    {
+        using (Play game = new Play(true))
+        {
+            game.Do("click BGCollider", "wait 3");
+            game.Walk(70, 70, 2.5f);
+            game.Do("wait 2");
+            Assert.Equal("Dungeon 1", game.Text("StageName"));
+            Assert.Equal("bgm_battle_1", Camera.main.GetComponent<AudioSource>().clip.name);
+            game.Do("wait 9");
+            Assert.NotEmpty(Object.FindObjectsOfType<EnemyActor>());
+
+            long gold = Profile().Gold;
+            float mana = GameManager.Instance.playerActor.CurrentManaPoint;
+            game.Do("press AttackControl", "drag AttackControl 60 0", "wait 0.4");
+            Assert.True(GameManager.Instance.playerActor.CurrentManaPoint < mana);
+            Assert.NotNull(GameManager.Instance.playerActor.transform.Find("eff_skill_melee(Clone)"));
+            game.Do("release AttackControl");
+
+            game.Fight(3);
+            Assert.Contains("boss_gauge", game.Do("show BOSSHP"));
+            game.Fight(11);
+            game.Do("wait 2");
+            Assert.True(Profile().Gold > gold);
+            Assert.True(Profile().CurExp > 0);
+            Assert.Equal(2, Profile().CurStage);
+            Assert.Contains("|2|1|1|4023|", File.ReadAllText(Path.Combine(game.Save, "Inven.txt")));
+
+            game.Walk(-70, -70, 3);
+            game.Do("wait 2");
+            Assert.Equal("Merchant", game.Text("StageName"));
+            Assert.Contains("Shop_Obj", game.Do("show Shop_a0"));
+            Assert.Equal(0, game.Exceptions);
+        }
+    }
+
+    [Fact]
+    public void DyingShowsTheDieScreenAndHomeReloadsTheLobby()
+    {
+        using (Play game = new Play(true))
+        {
+            game.Do("click BGCollider", "wait 3");
+            game.Walk(70, 70, 2.5f);
+            game.Do("wait 40");
+            Assert.True(GameManager.Instance.playerActor.IsDead);
+            game.Do("click DieTexture", "wait 1");
+            Assert.Equal("LOBBY", game.Text("StageName"));
+            Assert.NotNull(GameObject.Find("Lobby_a0"));
+            Assert.Equal(0, game.Exceptions);
+        }
+    }
+}
