@@ -60,3 +60,32 @@ public class StageTests
         }
     }
 }
+
+public class ChestStageTests
+{
+    [Fact]
+    public void AChestShowsItsCostAndOpensWithKeysFromAVideoNotFromAPurchase()
+    {
+        using (Play game = new Play(true))
+        {
+            game.Do("click BGCollider", "wait 3");
+            GameManager.Instance.playerActor.Profile.StageFlag = 3;
+            game.Walk(70, 70, 2.5f);
+            game.Do("wait 2");
+            Assert.Equal("Treasure Room", game.Text("StageName"));
+            game.Walk(0, 100, 1);
+            Assert.NotNull(GameHost.Find("ADBtn"));
+
+            game.Do("click InAppBtn");
+            Assert.Equal(0, GameManager.Instance.playerActor.Profile.Key);
+            game.Do("click ADBtn", "wait 0.5");
+            long keys = GameManager.Instance.playerActor.Profile.Key;
+            Assert.True(keys >= 1);
+            Assert.Equal("1", game.Text("CostKey"));
+            game.Do("click OpenBtn", "wait 1.5");
+            Assert.Equal(keys - 1, GameManager.Instance.playerActor.Profile.Key);
+            Assert.Contains("|1\n", File.ReadAllText(Path.Combine(game.Save, "Inven.txt")).Split("[Iequip]")[0]);
+            Assert.Equal(0, game.Exceptions);
+        }
+    }
+}
