@@ -1,3 +1,6 @@
+// 무기 스킬 타입은 Gloval.E_SKILL_MASTERY_TYPE의 코드 그대로.
+global using e_WeaponSkillType = Gloval.E_SKILL_MASTERY_TYPE;
+
 public enum e_StatsType
 {
 	E_LIFE_POINT = 1,
@@ -19,20 +22,6 @@ public enum e_StatsType
 	E_REG_SLOW,
 	E_REG_POISON,
 	E_MAGNET_POINT,
-}
-
-public enum e_WeaponSkillType
-{
-	E_MELEE_SLASH = 1101,
-	E_MELEE_THRUST,
-	E_MELEE_BASH,
-	E_MELEE_SWING,
-	E_FIRE_FIREBALL = 1201,
-	E_FIRE_METEOR,
-	E_WIND_LIGHTNING = 1301,
-	E_WIND_TORNADO,
-	E_ARCANE_MAGICBOLT = 1401,
-	E_ARCANE_DISRUPTION,
 }
 
 public enum e_CondType
