@@ -53,7 +53,7 @@ public class LobbyTests
     }
 
     [Fact]
-    public void TheShopStageRollsItsStockAndSellsForGold()
+    public void TheShopStageRollsItsStockAndSellsItForGold()
     {
         using (Play game = new Play(true))
         {
@@ -65,6 +65,10 @@ public class LobbyTests
             game.Walk(0, -100, 1);
             Assert.NotNull(GameHost.Find("Shop(Clone)"));
             Assert.Equal(3, InGameManager.Instance.ShopStagedto.ShopItemList[0].ItemList.Count);
+            int owned = InvenWeaponManager._getList().Count;
+            game.Do("click ShopList/0", "click BuyBtn");
+            Assert.Equal(50, Profile().Gold);
+            Assert.Equal(owned + 1, InvenWeaponManager._getList().Count);
             Assert.Equal(0, game.Exceptions);
         }
     }
