@@ -73,3 +73,24 @@ public class LobbyTests
         }
     }
 }
+
+public class DiaryTests
+{
+    [Fact]
+    public void TheDiaryPlaysAnEpisodeSwitchesTheSoundAndShowsStatistics()
+    {
+        using (Play game = new Play(true))
+        {
+            game.Do("click BGCollider", "wait 3");
+            game.Walk(0, -40, 1.5f);
+            Assert.Contains("EPISODE I", game.Do("show DiaryPanel"));
+            game.Do("click DQuestGrid/1", "click DiaryViewBtn", "wait 1");
+            string first = game.Text("DiaryLabel");
+            Assert.NotEqual("", first);
+            game.Do("click SkipBtn", "wait 1", "click Option", "click SOUND", "click Statstic", "wait 0.5");
+            Assert.Contains("[Doption]\n0|1|", File.ReadAllText(Path.Combine(game.Save, "Diary.txt")));
+            Assert.Contains("KILL ENEMYS", game.Do("show STATSTICGrid"));
+            Assert.Equal(0, game.Exceptions);
+        }
+    }
+}
