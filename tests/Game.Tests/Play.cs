@@ -60,6 +60,23 @@ public class Play : IDisposable
         Do("release AttackControl");
     }
 
+    // Steers the move stick until the player stands at (x, z).
+    public void GoTo(float x, float z)
+    {
+        Transform player = GameManager.Instance.playerActor.transform;
+        Vector2 stick = Vector2.zero;
+        Do("press MoveControl");
+        for (int i = 0; i < 200; i++)
+        {
+            Vector3 way = new Vector3(x - player.position.x, 0, z - player.position.z);
+            if (way.magnitude < 0.3f) break;
+            Vector2 aim = new Vector2(way.x, way.z).normalized * 40;
+            Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "drag MoveControl {0} {1}", aim.x - stick.x, aim.y - stick.y), "wait 0.1");
+            stick = aim;
+        }
+        Do("release MoveControl");
+    }
+
     public T Find<T>(string name) where T : Component { return GameHost.Find(name).GetComponent<T>(); }
 
     public string Text(string name) { return Find<UILabel>(name).text; }
