@@ -1,53 +1,31 @@
 // Stand-in for NGUI, the game's UI kit: widgets keep their state (label text, sprite name, atlas, fill,
 // colour), tweens reach their end over their duration, grids lay out their children, toggles hold
 // their value, and a click reaches OnClick, which UIButtonMessage forwards to its target's method.
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-public class UIRect : MonoBehaviour
-{
-    public virtual float alpha { get; set; }
-}
-
-public class UIWidget : UIRect
+public class UIWidget : MonoBehaviour
 {
     public Color color = Color.white;
-    public int depth, width = 100, height = 100;
-    public override float alpha { get { return color.a; } set { color.a = value; } }
-    public virtual void MakePixelPerfect() { }
+    public float alpha { get { return color.a; } set { color.a = value; } }
 }
 
 public class UILabel : UIWidget
 {
     public string text = "";
-    public int fontSize = 20;
     public Color gradientTop = Color.white, gradientBottom = Color.white;
 }
 
 public class UISprite : UIWidget
 {
-    public enum Type { Simple, Sliced, Tiled, Filled, Advanced }
     public UIAtlas atlas;
     public string spriteName = "";
     public float fillAmount = 1f;
-    public Type type;
 }
-
-public class UITexture : UIWidget { public Texture mainTexture; }
 
 public class UIAtlas : MonoBehaviour { }
 
-public class UIPanel : UIRect
-{
-    [SerializeField] float panelAlpha = 1f;
-    public int depth;
-    public override float alpha { get { return panelAlpha; } set { panelAlpha = value; } }
-}
-
-public class UIRoot : MonoBehaviour { }
-
-public class UICamera : MonoBehaviour
+public static class UICamera
 {
     // The camera and the screen point of the current touch, as the host hands a touch in.
     public static Camera currentCamera;
@@ -60,15 +38,14 @@ public class UIGrid : MonoBehaviour
     public Arrangement arrangement;
     public float cellWidth = 200f, cellHeight = 200f;
     public int maxPerLine;
-    public bool sorted, hideInactive = true, repositionNow;
+    public bool repositionNow;
 
+    // Lays the active children out in cells, line by line.
     public void Reposition()
     {
         repositionNow = false;
-        IEnumerable<Transform> items = transform.Cast<Transform>().Where(t => !hideInactive || t.gameObject.activeSelf);
-        if (sorted) items = items.OrderBy(t => t.name, System.StringComparer.Ordinal);
         int i = 0;
-        foreach (Transform t in items)
+        foreach (Transform t in transform.Cast<Transform>().Where(t => t.gameObject.activeSelf))
         {
             int line = maxPerLine > 0 ? i / maxPerLine : 0, at = maxPerLine > 0 ? i % maxPerLine : i;
             t.localPosition = arrangement == Arrangement.Horizontal
@@ -93,6 +70,7 @@ public class UIToggle : MonoBehaviour
         get { return applied ? isOn : startsActive; }
         set { Set(value); }
     }
+    // Turning one on turns the others of its group off.
     public void Set(bool state)
     {
         applied = true;
@@ -106,11 +84,10 @@ public class UIToggle : MonoBehaviour
 
 public class UIButtonMessage : MonoBehaviour
 {
-    public enum Trigger { OnClick, OnMouseOver, OnMouseOut, OnPress, OnRelease, OnDoubleClick }
+    public enum Trigger { OnClick, OnPress, OnRelease }
     public GameObject target;
     public string functionName;
     public Trigger trigger = Trigger.OnClick;
-    public bool includeChildren;
 
     void OnClick() { if (enabled && trigger == Trigger.OnClick) Send(); }
     void OnPress(bool pressed) { if (enabled && (pressed ? trigger == Trigger.OnPress : trigger == Trigger.OnRelease)) Send(); }
@@ -118,25 +95,18 @@ public class UIButtonMessage : MonoBehaviour
     void Send()
     {
         if (string.IsNullOrEmpty(functionName)) return;
-        GameObject to = target != null ? target : gameObject;
-        if (includeChildren) to.BroadcastMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
-        else to.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+        (target != null ? target : gameObject).SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
     }
 }
 
+// A tween runs while enabled, on real time (a paused game's UI still moves), from its start to its end.
 public abstract class UITweener : MonoBehaviour
 {
     public enum Style { Once, Loop, PingPong }
     public Style style;
-    public float duration = 1f, delay;
-    public bool ignoreTimeScale = true;
-    public GameObject eventReceiver;
-    public string callWhenFinished;
+    public float duration = 1f;
     [SerializeField] float factor;
-    float direction = 1f, started = -1f;
-
-    public float tweenFactor { get { return factor; } set { factor = Mathf.Clamp01(value); Sample(factor); } }
-    public float amountPerDelta { get { return duration > 0 ? direction / duration : 1000f * direction; } }
+    float direction = 1f;
 
     public void Play() { Play(true); }
     public void PlayForward() { Play(true); }
@@ -145,23 +115,17 @@ public abstract class UITweener : MonoBehaviour
     {
         direction = forward ? 1f : -1f;
         enabled = true;
-        started = -1f;
     }
     public void ResetToBeginning()
     {
         factor = direction < 0 ? 1f : 0f;
-        Sample(factor);
+        OnUpdate(factor);
     }
-    public void Sample(float f) { OnUpdate(f); }
     protected abstract void OnUpdate(float f);
 
     void Update()
     {
-        float dt = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
-        if (started < 0) started = 0;
-        started += dt;
-        if (started < delay) return;
-        factor += amountPerDelta * dt;
+        factor += (duration > 0 ? direction / duration : 1000f * direction) * Time.unscaledDeltaTime;
         bool done = false;
         if (style == Style.Loop) { if (factor > 1f) factor -= 1f; if (factor < 0f) factor += 1f; }
         else if (style == Style.PingPong)
@@ -170,11 +134,8 @@ public abstract class UITweener : MonoBehaviour
             if (factor < 0f) { factor = -factor; direction = -direction; }
         }
         else if (factor >= 1f || factor <= 0f) { factor = Mathf.Clamp01(factor); done = true; }
-        Sample(factor);
-        if (!done) return;
-        enabled = false;
-        if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
-            eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
+        OnUpdate(factor);
+        if (done) enabled = false;
     }
 }
 
@@ -195,8 +156,8 @@ public class TweenAlpha : UITweener
     public float from = 1f, to = 1f;
     protected override void OnUpdate(float f)
     {
-        UIRect rect = GetComponent<UIRect>();
-        if (rect != null) rect.alpha = Mathf.Lerp(from, to, f);
+        UIWidget w = GetComponent<UIWidget>();
+        if (w != null) w.alpha = Mathf.Lerp(from, to, f);
     }
 }
 

@@ -25,7 +25,7 @@ namespace UnityEngine.Advertisements
 
 namespace UnityEngine.SocialPlatforms
 {
-    public interface ILocalUser { void Authenticate(Action<bool> callback); bool authenticated { get; } }
+    public interface ILocalUser { void Authenticate(Action<bool> callback); }
 }
 
 namespace UnityEngine
@@ -34,8 +34,7 @@ namespace UnityEngine
     {
         class LocalUser : SocialPlatforms.ILocalUser
         {
-            public bool authenticated { get; private set; }
-            public void Authenticate(Action<bool> callback) { authenticated = true; callback(true); }
+            public void Authenticate(Action<bool> callback) { callback(true); }
         }
         public static readonly SocialPlatforms.ILocalUser localUser = new LocalUser();
         public static void ReportProgress(string id, double progress, Action<bool> callback)
@@ -67,10 +66,6 @@ namespace GoogleMobileAds.Api
     public class BannerView
     {
         public BannerView(string unitId, AdSize size, AdPosition position) { }
-        public void LoadAd(AdRequest request) { }
-        public void Show() { }
-        public void Hide() { }
-        public void Destroy() { }
     }
     public class InterstitialAd
     {
@@ -78,7 +73,6 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request) { }
         public bool IsLoaded() { return false; }
         public void Show() { }
-        public void Destroy() { }
     }
 }
 

@@ -10,15 +10,11 @@ using System.Text.Json;
 namespace UnityEngine
 {
     public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-    public enum QueueMode { CompleteOthers, PlayNow }
-    public enum AnimationBlendMode { Blend, Additive }
 
     public class AnimationClip : Object
     {
         public float length = 1f;
         public WrapMode wrapMode;
-        public bool legacy = true;
         internal List<KeyValuePair<float, string>> events = new List<KeyValuePair<float, string>>();
 
         internal static AnimationClip FromText(string text)
@@ -39,13 +35,10 @@ namespace UnityEngine
     {
         public AnimationClip clip;
         public string name;
-        public float speed = 1f, time, weight;
+        public float speed = 1f, time;
         public WrapMode wrapMode;
         public bool enabled;
-        public int layer;
-        public AnimationBlendMode blendMode;
         public float length { get { return clip.length; } }
-        public float normalizedTime { get { return length > 0 ? time / length : 0; } set { time = value * length; } }
     }
 
     public class Animation : Behaviour, IEnumerable, IEngineTick
@@ -72,18 +65,14 @@ namespace UnityEngine
         public AnimationState this[string name] { get { AnimationState s; return States.TryGetValue(name, out s) ? s : null; } }
         public bool isPlaying { get { return States.Values.Any(s => s.enabled); } }
         public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
-        public int GetClipCount() { return States.Count; }
         public AnimationClip GetClip(string name) { AnimationState s = this[name]; return s == null ? null : s.clip; }
         public void AddClip(AnimationClip c, string name)
         {
             States[name] = new AnimationState { clip = c, name = name, wrapMode = c.wrapMode };
         }
         public void RemoveClip(string name) { States.Remove(name); }
-        public void RemoveClip(AnimationClip c) { foreach (string n in States.Where(p => p.Value.clip == c).Select(p => p.Key).ToList()) States.Remove(n); }
 
-        public bool Play() { return clip != null && Play(clip.name); }
-        public bool Play(string name) { return Play(name, PlayMode.StopSameLayer); }
-        public bool Play(string name, PlayMode mode)
+        public bool Play(string name)
         {
             AnimationState s = this[name];
             if (s == null) return false;
@@ -93,13 +82,7 @@ namespace UnityEngine
             return true;
         }
         public void CrossFade(string name) { Play(name); }
-        public void CrossFade(string name, float fade) { Play(name); }
-        public void CrossFade(string name, float fade, PlayMode mode) { Play(name); }
-        public AnimationState CrossFadeQueued(string name) { Play(name); return this[name]; }
         public void Stop() { foreach (AnimationState s in States.Values) { s.enabled = false; s.time = 0; } }
-        public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.enabled = false; s.time = 0; } }
-        public void Rewind(string name) { AnimationState s = this[name]; if (s != null) s.time = 0; }
-        public void Sample() { }
 
         public IEnumerator GetEnumerator() { return States.Values.ToList().GetEnumerator(); }
 
@@ -112,7 +95,7 @@ namespace UnityEngine
                 float before = s.time;
                 s.time += Time.deltaTime * s.speed;
                 foreach (KeyValuePair<float, string> ev in s.clip.events)
-                    if (ev.Key >= before && ev.Key < s.time || before == 0 && ev.Key == 0 && s.time > 0)
+                    if (ev.Key >= before && ev.Key < s.time)
                         gameObject.SendMessage(ev.Value, SendMessageOptions.DontRequireReceiver);
                 WrapMode mode = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
                 if (s.time < s.length || mode == WrapMode.ClampForever) continue;

@@ -13,10 +13,8 @@ namespace UnityEngine
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get { return EngineLoop.FrameStep; } }
-        public static float realtimeSinceStartup { get; internal set; }
         public static float timeScale = 1f;
         public static int frameCount { get; internal set; }
-        public static float fixedDeltaTime { get { return EngineLoop.FrameStep; } }
     }
 
     // Components that the engine itself advances each frame (animation, audio, rigidbodies, tweens of time).
@@ -59,7 +57,6 @@ namespace UnityEngine
             Time.frameCount++;
             Time.deltaTime = FrameStep * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.realtimeSinceStartup += FrameStep;
 
             StartNew();
             Physics.Simulate();
@@ -151,8 +148,6 @@ namespace UnityEngine
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public class WaitForEndOfFrame : YieldInstruction { }
-    public class WaitForFixedUpdate : YieldInstruction { }
 
     public class Coroutine : YieldInstruction
     {

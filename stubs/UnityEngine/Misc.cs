@@ -6,12 +6,9 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor, OSXEditor }
-
     public static class Application
     {
         public static bool isEditor { get { return false; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static int targetFrameRate = 30;
         // The save folder: UNITY_PERSISTENT_DATA_PATH, else a folder in the user's home.
         public static string persistentDataPath
@@ -24,7 +21,6 @@ namespace UnityEngine
         }
         public static void LoadLevel(string scene) { Debug.Log("LoadLevel " + scene); EngineLoop.RequestedScene = scene; }
         public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
-        public static void Quit() { Debug.Log("Quit"); }
     }
 
     public static class Debug
@@ -33,18 +29,11 @@ namespace UnityEngine
         public static Action<string> Output = Console.WriteLine;
         public static int Exceptions;
         public static void Log(object message) { Output(message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { Log(message); }
         public static void LogError(object message) { Log("Error: " + message); }
         public static void LogException(Exception e) { Exceptions++; Log("Exception: " + e); }
     }
 
-    public enum KeyCode
-    {
-        None, Backspace, Tab, Return, Escape, Space, KeypadEnter,
-        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        UpArrow, DownArrow, RightArrow, LeftArrow
-    }
+    public enum KeyCode { Escape, KeypadEnter, A, B, C, D, E, G, J, M, N, Q, S, T, U, W, Y, Z }
 
     public static class Input
     {
@@ -54,7 +43,6 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
         public static bool GetKey(KeyCode key) { return down.Contains(key); }
-        public static Vector3 mousePosition;
         internal static void EndFrame()
         {
             up.Clear();
@@ -66,10 +54,7 @@ namespace UnityEngine
     public static class Screen
     {
         public static int width = 1280, height = 720;
-        public static int sleepTimeout;
     }
-
-    public static class SleepTimeout { public const int NeverSleep = -1; }
 
     public class AudioClip : Object { public float length = 1f; }
 
@@ -78,20 +63,15 @@ namespace UnityEngine
     public class AudioSource : Behaviour, IEngineTick
     {
         public AudioClip clip;
-        public float volume = 1f, pitch = 1f, time;
-        public bool loop, mute, playOnAwake;
+        public float volume = 1f;
+        public bool loop;
         public bool isPlaying { get; private set; }
-        float delay;
-        public void Play() { isPlaying = clip != null; time = 0; delay = 0; }
-        public void PlayDelayed(float seconds) { Play(); delay = seconds; }
+        float time;
+        public void Play() { isPlaying = clip != null; time = 0; }
         public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) { }
-        public void PlayOneShot(AudioClip c, float volumeScale) { }
         void IEngineTick.Tick()
         {
             if (!isPlaying) return;
-            if (delay > 0) { delay -= Time.deltaTime; return; }
             time += Time.deltaTime;
             if (time >= clip.length) { if (loop) time -= clip.length; else isPlaying = false; }
         }
@@ -99,41 +79,15 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f, orthographicSize = 1f, nearClipPlane = 0.3f, farClipPlane = 1000f;
-        public bool orthographic;
-        public Color backgroundColor;
+        public float fieldOfView = 60f;
         public static Camera main { get { GameObject go = GameObject.FindGameObjectWithTag("MainCamera"); return go == null ? null : go.GetComponent<Camera>(); } }
         // The UI is drawn one screen pixel a world unit.
         public Ray ScreenPointToRay(Vector3 p) { return new Ray(new Vector3(p.x, p.y, 0), Vector3.forward); }
         public Vector3 ScreenToViewportPoint(Vector3 p) { return new Vector3(p.x / Screen.width, p.y / Screen.height, p.z); }
-        public Vector3 WorldToScreenPoint(Vector3 p) { return p; }
-        public Vector3 ScreenToWorldPoint(Vector3 p) { return p; }
     }
 
-    public class ParticleSystem : Component
-    {
-        public float duration = 1f, startDelay, startSize = 1f, startLifetime = 1f, playbackSpeed = 1f;
-        public bool loop, playOnAwake = true;
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Play(bool withChildren) { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
-        public void Clear() { }
-    }
+    public class ParticleSystem : Component { public float duration = 1f; }
 
-    public class Renderer : Behaviour
-    {
-        public Material material = new Material(), sharedMaterial;
-        public Material[] materials = new Material[0], sharedMaterials = new Material[0];
-        public bool castShadows, receiveShadows;
-    }
-    public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer
-    {
-        public Mesh sharedMesh;
-        public Transform[] bones = new Transform[0];
-        public Transform rootBone;
-    }
+    public class SkinnedMeshRenderer : Behaviour { public Mesh sharedMesh; }
     public class MeshFilter : Component { public Mesh mesh, sharedMesh; }
-    public class Light : Behaviour { public float intensity = 1f; public Color color = Color.white; }
 }

@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         public bool isTrigger;
         public Vector3 center;
-        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
         internal virtual Vector3 HalfSize { get { return Vector3.one * 0.5f; } }
         internal Vector3 Min { get { return World(-1); } }
         internal Vector3 Max { get { return World(1); } }
@@ -47,12 +46,11 @@ namespace UnityEngine
             }
         }
     }
-    public class CharacterController : CapsuleCollider { }
 
     public class Rigidbody : Component, IEngineTick
     {
         public Vector3 velocity, angularVelocity;
-        public bool isKinematic, useGravity, freezeRotation;
+        public bool isKinematic;
         public float mass = 1f, drag;
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
         public void AddForce(Vector3 force, ForceMode mode)

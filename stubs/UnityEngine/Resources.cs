@@ -15,21 +15,8 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         public string text { get; internal set; }
-        public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
     }
     public class AsyncOperation : YieldInstruction { public bool isDone { get { return true; } } }
-    public class Texture : Object { public int width, height; }
-    public class Texture2D : Texture { }
-    public class Material : Object
-    {
-        public Color color = Color.white;
-        public Texture mainTexture;
-        public Shader shader;
-        public Material() { }
-        public Material(Material m) { color = m.color; mainTexture = m.mainTexture; shader = m.shader; }
-        public void SetColor(string property, Color c) { color = c; }
-    }
-    public class Shader : Object { public static Shader Find(string name) { return new Shader { name = name }; } }
     public class Mesh : Object
     {
         public int subMeshCount = 1;
@@ -71,12 +58,9 @@ namespace UnityEngine
             switch (Path.GetExtension(file).ToLowerInvariant())
             {
                 case ".json": return typeof(GameObject);
-                case ".txt": case ".bytes": case ".csv": return typeof(TextAsset);
+                case ".txt": return typeof(TextAsset);
                 case ".anim": return typeof(AnimationClip);
-                case ".ogg": case ".wav": case ".mp3": return typeof(AudioClip);
-                case ".png": case ".jpg": case ".tga": return typeof(Texture2D);
-                case ".mat": return typeof(Material);
-                case ".asset": return typeof(Mesh);
+                case ".ogg": return typeof(AudioClip);
                 default: return typeof(Object);
             }
         }

@@ -7,6 +7,13 @@ public class RuleTests
 {
     static IProfileDTO Profile() { return InvenProfileManager._getOne(InvenProfileManager._getList(), 0); }
 
+    // Keys and items owned, gold counting as one: a chest's reward adds exactly one of them.
+    static long Wealth()
+    {
+        return Profile().Key + (Profile().Gold > 100 ? 1 : 0) + InvenWeaponManager._getList().Count + InvenArmorManager._getList().Count
+            + InvenFaceManager._getList().Count + InvenAmuletManager._getList().Count + InvenRingManager._getList().Count;
+    }
+
     [Fact]
     public void AbilityLevelUpsChargeTheirCostRaiseItAndAreReadBack()
     {
@@ -148,12 +155,11 @@ public class RuleTests
             Assert.NotEmpty(stage.ChestList);
             Assert.All(stage.ChestList, c => Assert.Equal(ChestStageManager.getChestKeyCost(Profile()), c.ChestKey));
 
-            ChestDTO chest = stage.ChestList.First(c => c.RewardItemDTO.ItemType == 1 || c.RewardItemDTO.ItemType == 3);
+            ChestDTO chest = stage.ChestList[0];
             Profile().Key = chest.ChestKey;
-            long gold = Profile().Gold; int weapons = InvenWeaponManager._getList().Count;
+            long before = Wealth();
             ServiceRewardManager._getChestReward(chest);
-            Assert.Equal(0, Profile().Key);
-            Assert.True(Profile().Gold > gold || InvenWeaponManager._getList().Count == weapons + 1);
+            Assert.Equal(before - chest.ChestKey + 1, Wealth());
         }
     }
 }
