@@ -32,7 +32,7 @@ public class StageTests
             game.Fight(11);
             game.Do("wait 2");
             Assert.True(Profile().Gold > gold);
-            Assert.True(Profile().CurExp > 0);
+            Assert.True(Profile().CurExp > 0 || Profile().Level > 1);
             Assert.Equal(2, Profile().CurStage);
             Assert.Contains("|2|1|1|4023|", File.ReadAllText(Path.Combine(game.Save, "Inven.txt")));
 
