@@ -35,10 +35,12 @@ public class LobbyTests
             game.Do("click BGCollider", "wait 3");
             game.Walk(0, 40, 1.5f);
             game.Do("click StatsMastery/Rows/5", "click StatsUpGradeBtn");
+            Assert.Equal(80, Profile().Gold);
+            game.Do("click StatsMastery/Rows/5", "click StatsUpGradeBtn");
             Assert.Equal(50, Profile().Gold);
             game.Do("click Skill", "click SkillMastery/Rows/1101", "click SkillUpGradeBtn");
             Assert.Equal(10, Profile().Gold);
-            Assert.Contains("\n5|6\n", File.ReadAllText(Path.Combine(game.Save, "Ability.txt")));
+            Assert.Contains("\n5|4\n", File.ReadAllText(Path.Combine(game.Save, "Ability.txt")));
             Assert.Contains("\n1101|3\n", File.ReadAllText(Path.Combine(game.Save, "Ability.txt")));
 
             game.Do("click SkillMastery/Rows/1102");

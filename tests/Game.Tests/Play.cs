@@ -11,7 +11,7 @@ public class Play : IDisposable
     public readonly string Save = Path.Combine(Path.GetTempPath(), "cyrovan-test-" + Guid.NewGuid().ToString("N"));
     public int ExceptionsBefore;
 
-    // A new player, or one past the tutorial: the bag's weapon, face and armor on, attack and Slash upgraded.
+    // A new player, or one past the tutorial: the bag's weapon, face and armor on, attack and Slash one level up, as the tutorial leaves them.
     public Play(bool pastTutorial = false)
     {
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Save);
@@ -22,7 +22,7 @@ public class Play : IDisposable
             File.WriteAllText(Path.Combine(Save, "Inven.txt"), File.ReadAllText(Path.Combine(player, "Inven.txt"))
                 .Replace("|4001|", "|4023|").Replace("-1|3|-1|-1|-1", "1|3|2|-1|-1"));
             File.WriteAllText(Path.Combine(Save, "Ability.txt"), File.ReadAllText(Path.Combine(player, "Ability.txt"))
-                .Replace("\n5|1\n", "\n5|5\n").Replace("\n1101|1\n", "\n1101|2\n"));
+                .Replace("\n5|1\n", "\n5|2\n").Replace("\n1101|1\n", "\n1101|2\n"));
         }
         Start();
     }
