@@ -27,10 +27,11 @@ namespace UnityEngine
     {
         // Where the log goes; the host prints it.
         public static Action<string> Output = Console.WriteLine;
-        public static int Exceptions;
+        // How many errors and exceptions have been logged.
+        public static int Errors;
         public static void Log(object message) { Output(message == null ? "Null" : message.ToString()); }
-        public static void LogError(object message) { Log("Error: " + message); }
-        public static void LogException(Exception e) { Exceptions++; Log("Exception: " + e); }
+        public static void LogError(object message) { Errors++; Log("Error: " + message); }
+        public static void LogException(Exception e) { Errors++; Log("Exception: " + e); }
     }
 
     public enum KeyCode { Escape, KeypadEnter, A, B, C, D, E, G, J, M, N, Q, S, T, U, W, Y, Z }

@@ -23,7 +23,7 @@ public class LobbyTests
             game.Do("click EquipGrid/1", "click SellBtn", "click PriceBtn", "wait 0.5");
             Assert.Equal(110, Profile().Gold);
             Assert.DoesNotContain("\n1|13010101|", File.ReadAllText(inven));
-            Assert.Equal(0, game.Exceptions);
+            Assert.Equal(0, game.Errors);
         }
     }
 
@@ -50,7 +50,7 @@ public class LobbyTests
             game.Do("click ADSkillBillingBtn");
             Assert.Equal(60, Profile().Gold);
             Assert.Equal("60", game.Text("Gold"));
-            Assert.Equal(0, game.Exceptions);
+            Assert.Equal(0, game.Errors);
         }
     }
 
@@ -71,7 +71,7 @@ public class LobbyTests
             game.Do("click ShopList/0", "click BuyBtn");
             Assert.Equal(50, Profile().Gold);
             Assert.Equal(owned + 1, InvenWeaponManager._getList().Count);
-            Assert.Equal(0, game.Exceptions);
+            Assert.Equal(0, game.Errors);
         }
     }
 }
@@ -92,7 +92,7 @@ public class DiaryTests
             game.Do("click SkipBtn", "wait 1", "click Option", "click SOUND", "click Statstic", "wait 0.5");
             Assert.Contains("[Doption]\n0|1|", File.ReadAllText(Path.Combine(game.Save, "Diary.txt")));
             Assert.Contains("KILL ENEMYS", game.Do("show STATSTICGrid"));
-            Assert.Equal(0, game.Exceptions);
+            Assert.Equal(0, game.Errors);
         }
     }
 }

@@ -9,7 +9,7 @@ using Xunit;
 public class Play : IDisposable
 {
     public readonly string Save = Path.Combine(Path.GetTempPath(), "cyrovan-test-" + Guid.NewGuid().ToString("N"));
-    public int ExceptionsBefore;
+    public int ErrorsBefore;
 
     // A new player, or one past the tutorial: the bag's weapon, face and armor on, attack and Slash one level up, as the tutorial leaves them.
     public Play(bool pastTutorial = false)
@@ -30,7 +30,7 @@ public class Play : IDisposable
     // Starts (or restarts) the game on the same save.
     public void Start()
     {
-        ExceptionsBefore = UnityEngine.Debug.Exceptions;
+        ErrorsBefore = UnityEngine.Debug.Errors;
         GameHost.Load();
     }
 
@@ -81,7 +81,7 @@ public class Play : IDisposable
 
     public string Text(string name) { return Find<UILabel>(name).text; }
 
-    public int Exceptions { get { return UnityEngine.Debug.Exceptions - ExceptionsBefore; } }
+    public int Errors { get { return UnityEngine.Debug.Errors - ErrorsBefore; } }
 
     public void Dispose()
     {

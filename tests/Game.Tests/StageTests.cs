@@ -40,7 +40,7 @@ public class StageTests
             game.Do("wait 2");
             Assert.Equal("Merchant", game.Text("StageName"));
             Assert.Contains("Shop_Obj", game.Do("show Shop_a0"));
-            Assert.Equal(0, game.Exceptions);
+            Assert.Equal(0, game.Errors);
         }
     }
 
@@ -56,7 +56,7 @@ public class StageTests
             game.Do("click DieTexture", "wait 1");
             Assert.Equal("LOBBY", game.Text("StageName"));
             Assert.NotNull(GameObject.Find("Lobby_a0"));
-            Assert.Equal(0, game.Exceptions);
+            Assert.Equal(0, game.Errors);
         }
     }
 }
@@ -85,7 +85,7 @@ public class ChestStageTests
             game.Do("click OpenBtn", "wait 1.5");
             Assert.Equal(keys - 1, GameManager.Instance.playerActor.Profile.Key);
             Assert.Contains("|1\n", File.ReadAllText(Path.Combine(game.Save, "Inven.txt")).Split("[Iequip]")[0]);
-            Assert.Equal(0, game.Exceptions);
+            Assert.Equal(0, game.Errors);
         }
     }
 }

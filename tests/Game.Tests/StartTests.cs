@@ -13,7 +13,7 @@ public class StartTests
             Assert.Equal(4001, GameManager.Instance.playerActor.Profile.tutorial);
             Assert.NotNull(GameManager.Instance.adsManager.bannerView);
             Assert.NotNull(GameManager.Instance.adsManager.interstitial);
-            Assert.Equal(0, game.Exceptions);
+            Assert.Equal(0, game.Errors);
         }
     }
 }
@@ -43,7 +43,7 @@ public class HudTests
             Assert.Equal(0f, UnityEngine.AudioListener.volume);
             game.Do("click BGCollider", "wait 3", "click Sound");
             Assert.Equal(1f, UnityEngine.AudioListener.volume);
-            Assert.Equal(0, game.Exceptions);
+            Assert.Equal(0, game.Errors);
         }
     }
 }

@@ -36,7 +36,7 @@ public class TutorialTests
             Assert.Equal(4023, Step());
             Assert.Contains("|4023|", File.ReadAllText(Path.Combine(game.Save, "Inven.txt")));
             Assert.Contains("\n5|2\n", File.ReadAllText(Path.Combine(game.Save, "Ability.txt")));
-            Assert.Equal(0, game.Exceptions);
+            Assert.Equal(0, game.Errors);
         }
     }
 }
