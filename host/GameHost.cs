@@ -23,10 +23,11 @@ public static class GameHost
     {
         string[] w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0 || w[0].StartsWith("#")) return "";
+        bool touch = w.Length > 1 && w[0] != "wait" && w[0] != "key" && w[0] != "show";
         GameObject target = w.Length > 1 && w[0] != "wait" && w[0] != "key" ? Find(w[1]) : null;
-        if (target == null && w.Length > 1 && w[0] != "wait" && w[0] != "key" && w[0] != "show") return "no active object " + w[1] + "\n";
-        Collider touchable = target == null ? null : target.GetComponent<Collider>();
-        if (touchable != null && !touchable.enabled && w[0] != "show") return w[1] + " can't be touched now\n";
+        if (touch && target == null) return "no active object " + w[1] + "\n";
+        Collider touchable = touch ? target.GetComponent<Collider>() : null;
+        if (touchable != null && !touchable.enabled) return w[1] + " can't be touched now\n";
         switch (w[0])
         {
             case "click": target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver); break;

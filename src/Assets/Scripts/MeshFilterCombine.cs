@@ -11,12 +11,11 @@ public class MeshFilterCombine : MonoBehaviour
         {
             combine[i].mesh = filters[i].sharedMesh;
             combine[i].transform = filters[i].transform.localToWorldMatrix;
-            filters[i].gameObject.SetActive(false);
+            if (filters[i].gameObject != gameObject) filters[i].gameObject.SetActive(false);
         }
 
         Mesh mesh = new Mesh();
         mesh.CombineMeshes(combine);
         gameObject.AddComponent<MeshFilter>().sharedMesh = mesh;
-        gameObject.SetActive(true);
     }
 }
