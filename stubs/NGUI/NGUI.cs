@@ -84,17 +84,12 @@ public class UIToggle : MonoBehaviour
 
 public class UIButtonMessage : MonoBehaviour
 {
-    public enum Trigger { OnClick, OnPress, OnRelease }
     public GameObject target;
     public string functionName;
-    public Trigger trigger = Trigger.OnClick;
 
-    void OnClick() { if (enabled && trigger == Trigger.OnClick) Send(); }
-    void OnPress(bool pressed) { if (enabled && (pressed ? trigger == Trigger.OnPress : trigger == Trigger.OnRelease)) Send(); }
-
-    void Send()
+    void OnClick()
     {
-        if (string.IsNullOrEmpty(functionName)) return;
+        if (!enabled || string.IsNullOrEmpty(functionName)) return;
         (target != null ? target : gameObject).SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
     }
 }

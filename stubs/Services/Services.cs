@@ -1,13 +1,14 @@
 // Stand-ins for the outside services the game calls: Unity Ads (ready once initialised, a shown
 // video reported finished), Google Play Games through Social (the local user signed in, each
-// achievement and score printed), AdMob (loads and shows nothing) and the billing client InAppClient
-// (answers unpaid: no purchase is made and nothing is credited).
+// achievement and score printed), AdMob (the banner is only constructed; an interstitial loads when
+// asked and its showing prints a line and uses it up) and the billing client InAppClient (answers
+// unpaid: no purchase is made and nothing is credited).
 using System;
 using UnityEngine;
 
 namespace UnityEngine.Advertisements
 {
-    public enum ShowResult { Failed, Skipped, Finished }
+    public enum ShowResult { Finished }
     public class ShowOptions { public Action<ShowResult> resultCallback; }
 
     public static class Advertisement
@@ -52,12 +53,10 @@ namespace UnityEngine
     }
 }
 
-
-
 namespace GoogleMobileAds.Api
 {
     public enum AdSize { Banner }
-    public enum AdPosition { Top, Bottom }
+    public enum AdPosition { Bottom }
 
     public class AdRequest
     {
@@ -69,10 +68,15 @@ namespace GoogleMobileAds.Api
     }
     public class InterstitialAd
     {
+        bool loaded;
         public InterstitialAd(string unitId) { }
-        public void LoadAd(AdRequest request) { }
-        public bool IsLoaded() { return false; }
-        public void Show() { }
+        public void LoadAd(AdRequest request) { loaded = true; }
+        public bool IsLoaded() { return loaded; }
+        public void Show()
+        {
+            Debug.Log("Interstitial shown");
+            loaded = false;
+        }
     }
 }
 

@@ -1,7 +1,7 @@
 // Stand-in for Unity's legacy Animation: clips by name, Play, CrossFade, IsPlaying, states with their
 // length from the clip, and the events that a clip lists, sent as messages to the object when the clip
-// plays past their time. A clip's file is blank, or lists its length and events:
-// {"length": 1.0, "events": [{"time": 0.4, "function": "CreateProjectileEffect"}]}
+// plays past their time. A clip's file is blank, or lists its length, wrap mode and events:
+// {"length": 1.0, "wrapMode": "Loop", "events": [{"time": 0.4, "function": "CreateProjectileEffect"}]}
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,7 +9,7 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum WrapMode { Default = 0, Loop = 2 }
 
     public class AnimationClip : Object
     {
@@ -35,8 +35,7 @@ namespace UnityEngine
     {
         public AnimationClip clip;
         public string name;
-        public float speed = 1f, time;
-        public WrapMode wrapMode;
+        public float time;
         public bool enabled;
         public float length { get { return clip.length; } }
     }
@@ -45,8 +44,6 @@ namespace UnityEngine
     {
         public AnimationClip clip;
         public AnimationClip[] clips = new AnimationClip[0];
-        public bool playAutomatically = true;
-        public WrapMode wrapMode;
         Dictionary<string, AnimationState> states;
 
         Dictionary<string, AnimationState> States
@@ -68,7 +65,7 @@ namespace UnityEngine
         public AnimationClip GetClip(string name) { AnimationState s = this[name]; return s == null ? null : s.clip; }
         public void AddClip(AnimationClip c, string name)
         {
-            States[name] = new AnimationState { clip = c, name = name, wrapMode = c.wrapMode };
+            States[name] = new AnimationState { clip = c, name = name };
         }
         public void RemoveClip(string name) { States.Remove(name); }
 
@@ -89,17 +86,16 @@ namespace UnityEngine
         void IEngineTick.Tick()
         {
             if (!enabled) return;
-            if (playAutomatically && states == null && clip != null) Play(clip.name);
+            if (states == null && clip != null) Play(clip.name);
             foreach (AnimationState s in States.Values.Where(x => x.enabled).ToList())
             {
                 float before = s.time;
-                s.time += Time.deltaTime * s.speed;
+                s.time += Time.deltaTime;
                 foreach (KeyValuePair<float, string> ev in s.clip.events)
                     if (ev.Key >= before && ev.Key < s.time)
                         gameObject.SendMessage(ev.Value, SendMessageOptions.DontRequireReceiver);
-                WrapMode mode = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
-                if (s.time < s.length || mode == WrapMode.ClampForever) continue;
-                if (mode == WrapMode.Loop || mode == WrapMode.PingPong) s.time -= s.length;
+                if (s.time < s.length) continue;
+                if (s.clip.wrapMode == WrapMode.Loop) s.time -= s.length;
                 else s.enabled = false;
             }
         }

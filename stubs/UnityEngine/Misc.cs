@@ -43,7 +43,6 @@ namespace UnityEngine
         public static void PressKey(KeyCode key) { down.Add(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-        public static bool GetKey(KeyCode key) { return down.Contains(key); }
         internal static void EndFrame()
         {
             up.Clear();
@@ -64,7 +63,6 @@ namespace UnityEngine
     public class AudioSource : Behaviour, IEngineTick
     {
         public AudioClip clip;
-        public float volume = 1f;
         public bool loop;
         public bool isPlaying { get; private set; }
         float time;

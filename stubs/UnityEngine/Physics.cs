@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Impulse, VelocityChange }
 
     public class Collider : Behaviour
     {
@@ -52,14 +52,11 @@ namespace UnityEngine
         public Vector3 velocity, angularVelocity;
         public bool isKinematic;
         public float mass = 1f, drag;
-        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
         public void AddForce(Vector3 force, ForceMode mode)
         {
             if (isKinematic) return;
             switch (mode)
             {
-                case ForceMode.Force: velocity += force / mass * Time.deltaTime; break;
-                case ForceMode.Acceleration: velocity += force * Time.deltaTime; break;
                 case ForceMode.Impulse: velocity += force / mass; break;
                 default: velocity += force; break;
             }
@@ -81,7 +78,6 @@ namespace UnityEngine
         static readonly HashSet<KeyValuePair<Collider, Collider>> touching = new HashSet<KeyValuePair<Collider, Collider>>();
         static readonly HashSet<KeyValuePair<Collider, Collider>> ignored = new HashSet<KeyValuePair<Collider, Collider>>();
 
-        public static void IgnoreCollision(Collider a, Collider b) { IgnoreCollision(a, b, true); }
         public static void IgnoreCollision(Collider a, Collider b, bool ignore)
         {
             if (ignore) { ignored.Add(Pair(a, b)); ignored.Add(Pair(b, a)); }

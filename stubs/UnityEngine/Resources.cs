@@ -32,7 +32,6 @@ namespace UnityEngine
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
-        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
         public static Object Load(string path, Type type)
         {
             string dir = Path.Combine(Root, Path.GetDirectoryName(path) ?? "");
@@ -42,7 +41,6 @@ namespace UnityEngine
             return file == null ? null : Asset(file);
         }
 
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
         public static Object[] LoadAll(string path, Type type)
         {
             string dir = Path.Combine(Root, path);
@@ -122,7 +120,7 @@ namespace UnityEngine
             if (v.TryGetProperty("active", out e)) go.self = e.GetBoolean();
             go.transform.SetParent(parent, false);
             if (v.TryGetProperty("pos", out e)) go.transform.localPosition = (Vector3)Value(e, typeof(Vector3), null);
-            if (v.TryGetProperty("rot", out e)) go.transform.localEulerAngles = (Vector3)Value(e, typeof(Vector3), null);
+            if (v.TryGetProperty("rot", out e)) go.transform.localRotation = Quaternion.Euler((Vector3)Value(e, typeof(Vector3), null));
             if (v.TryGetProperty("scale", out e)) go.transform.localScale = (Vector3)Value(e, typeof(Vector3), null);
             if (v.TryGetProperty("components", out e))
                 foreach (JsonElement c in e.EnumerateArray())

@@ -61,8 +61,13 @@ public class LobbyTests
         {
             game.Do("click BGCollider", "wait 3");
             Profile().StageFlag = 1;
+            int interstitials = 0;
+            System.Action<string> print = UnityEngine.Debug.Output;
+            UnityEngine.Debug.Output = line => { if (line == "Interstitial shown") interstitials++; print(line); };
             game.Walk(70, 70, 2.5f);
             game.Do("wait 2");
+            UnityEngine.Debug.Output = print;
+            Assert.Equal(1, interstitials);
             Assert.Equal("Merchant", game.Text("StageName"));
             game.Walk(0, -100, 1);
             Assert.NotNull(GameHost.Find("Shop(Clone)"));
@@ -92,6 +97,12 @@ public class DiaryTests
             game.Do("click SkipBtn", "wait 1", "click Option", "click SOUND", "click Statstic", "wait 0.5");
             Assert.Contains("[Doption]\n0|1|", File.ReadAllText(Path.Combine(game.Save, "Diary.txt")));
             Assert.Contains("KILL ENEMYS", game.Do("show STATSTICGrid"));
+
+            game.Start();
+            game.Do("click BGCollider", "wait 3");
+            game.Walk(0, -40, 1.5f);
+            game.Do("click Option", "click SOUND");
+            Assert.Contains("[Doption]\n0|0|", File.ReadAllText(Path.Combine(game.Save, "Diary.txt")));
             Assert.Equal(0, game.Errors);
         }
     }

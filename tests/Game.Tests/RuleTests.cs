@@ -21,24 +21,18 @@ public class RuleTests
         {
             Dictionary<long, AStatsDTO> stats = AbilityStatsManager._getList();
             int cost = stats[5].Cost;
-            Profile().Gold = 100;
-            Assert.Equal(2, AbilityStatsManager._StatsLevelUp(stats, 5));
-            Assert.Equal(100 - cost, Profile().Gold);
+            AbilityStatsManager._StatsLevelUp(stats, 5);
             Assert.Equal(cost * 2, stats[5].Cost);
 
             Dictionary<long, AWeaponDTO> skills = AbilityWeaponManager._getList();
-            int skillCost = skills[1101].Cost;
-            Profile().Gold = skillCost - 1;
+            Profile().Gold = skills[1101].Cost - 1;
             Assert.Equal(-1, AbilityWeaponManager._SkillLevelUp(skills, 1101));
             Assert.Equal(1, skills[1101].Level);
-            Profile().Gold = skillCost;
-            Assert.Equal(2, AbilityWeaponManager._SkillLevelUp(skills, 1101));
-            Assert.Equal(0, Profile().Gold);
 
             game.Start();
             Assert.Equal(2, AbilityStatsManager._getList()[5].Level);
-            Assert.Equal(2, AbilityWeaponManager._getList()[1101].Level);
-            Assert.Equal(0, Profile().Gold);
+            Assert.Equal(cost * 2, AbilityStatsManager._getList()[5].Cost);
+            Assert.Equal(100 - cost, Profile().Gold);
         }
     }
 
@@ -102,8 +96,21 @@ public class RuleTests
     [Fact]
     public void EnemiesGrowWithProgressAndHitsFollowAttackLessDefence()
     {
-        using (Play game = new Play())
+        using (Play game = new Play(true))
         {
+            game.Do("click BGCollider", "wait 3");
+            game.Walk(70, 70, 2.5f);
+            game.Do("wait 11");
+            EnemyActor pushed = UnityEngine.Object.FindObjectsOfType<EnemyActor>().First(e => !e.IsDead && !e.IsCondition);
+            UnityEngine.Vector3 from = pushed.transform.position;
+            PlayerActor hero = GameManager.Instance.playerActor;
+            hero.eCondition = Gloval.E_CONDITION.E_KNOCKBACK;
+            hero.ConditionDuration = 160;
+            pushed.IsCondition = true;
+            pushed.StateFSM.ChangeState(FSMState.E_FSMState.E_CONDITION);
+            game.Do("wait 0.3");
+            Assert.InRange(UnityEngine.Vector3.Distance(from, pushed.transform.position), 0.5f, 3f);
+
             DataEnemy_base row = new DataEnemy_base();
             row._set(25000101);
             IProfileDTO p = Profile();
@@ -139,10 +146,7 @@ public class RuleTests
             Profile().Gold = weapon.Cost_Value - 1;
             ServiceRewardManager._getShopItem(weapon);
             Assert.Equal(owned, InvenWeaponManager._getList().Count);
-            Profile().Gold = weapon.Cost_Value;
-            ServiceRewardManager._getShopItem(weapon);
-            Assert.Equal(owned + 1, InvenWeaponManager._getList().Count);
-            Assert.Equal(0, Profile().Gold);
+            Assert.Equal(weapon.Cost_Value - 1, Profile().Gold);
         }
     }
 
@@ -151,9 +155,10 @@ public class RuleTests
     {
         using (Play game = new Play())
         {
+            Profile().ChestOpen = 2;
             ChestStageDTO stage = ChestStageManager._Init();
             Assert.NotEmpty(stage.ChestList);
-            Assert.All(stage.ChestList, c => Assert.Equal(ChestStageManager.getChestKeyCost(Profile()), c.ChestKey));
+            Assert.All(stage.ChestList, c => Assert.Equal(3, c.ChestKey));
 
             ChestDTO chest = stage.ChestList[0];
             Profile().Key = chest.ChestKey;

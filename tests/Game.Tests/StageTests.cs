@@ -75,6 +75,7 @@ public class ChestStageTests
             Assert.Equal("Treasure Room", game.Text("StageName"));
             game.Walk(0, 100, 1);
             Assert.NotNull(GameHost.Find("ADBtn"));
+            Assert.Null(GameHost.Find("OpenBtn"));
 
             game.Do("click InAppBtn");
             Assert.Equal(0, GameManager.Instance.playerActor.Profile.Key);

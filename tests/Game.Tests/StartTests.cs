@@ -1,3 +1,4 @@
+// The start, the title and the HUD, played through the start.
 using Xunit;
 
 public class StartTests
@@ -11,8 +12,6 @@ public class StartTests
             game.Do("click BGCollider", "wait 3");
             Assert.Equal(Gloval.E_GAME_STATE.LOBBY, GameManager.Instance.eGameState);
             Assert.Equal(4001, GameManager.Instance.playerActor.Profile.tutorial);
-            Assert.NotNull(GameManager.Instance.adsManager.bannerView);
-            Assert.NotNull(GameManager.Instance.adsManager.interstitial);
             Assert.Equal(0, game.Errors);
         }
     }

@@ -252,10 +252,12 @@ public class UIDiary : MonoBehaviour
         if( 0 == _Doptions.Option_Sound )
         {
             _Option.SOUND.GetComponent<UIProperty>().SelectSprite.enabled = false;
+            _Option.SOUND.GetComponent<UIProperty>().IconSprite.enabled = true;
         }
         else
         {
             _Option.SOUND.GetComponent<UIProperty>().SelectSprite.enabled = true;
+            _Option.SOUND.GetComponent<UIProperty>().IconSprite.enabled = false;
         }
         
     }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-
 public class AbilityStatsManager {
 	public static Dictionary<long, AStatsDTO> dtoList;
 	public static List<string> LocalList;
