@@ -23,6 +23,7 @@ public static class GameHost
     {
         string[] w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0 || w[0].StartsWith("#")) return "";
+        if (w.Length == 1 && w[0] != "show") return w[0] + " needs an object or a value\n";
         bool touch = w.Length > 1 && w[0] != "wait" && w[0] != "key" && w[0] != "show";
         GameObject target = w.Length > 1 && w[0] != "wait" && w[0] != "key" ? Find(w[1]) : null;
         if (touch && target == null) return "no active object " + w[1] + "\n";

@@ -23,7 +23,14 @@ namespace UnityEngine
         public void CombineMeshes(CombineInstance[] parts) { subMeshCount = parts.Length; }
     }
     public struct CombineInstance { public Mesh mesh; public Matrix4x4 transform; }
-    public struct Matrix4x4 { public Vector3 position; public Quaternion rotation; public Vector3 scale; }
+    public struct Matrix4x4
+    {
+        public Vector3 position; public Quaternion rotation; public Vector3 scale;
+        public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
+        {
+            return new Matrix4x4 { position = a.position + a.rotation * Vector3.Scale(a.scale, b.position), rotation = a.rotation * b.rotation, scale = Vector3.Scale(a.scale, b.scale) };
+        }
+    }
 
     public static class Resources
     {

@@ -58,6 +58,7 @@ namespace UnityEngine
         }
 
         public Matrix4x4 localToWorldMatrix { get { return new Matrix4x4 { position = position, rotation = rotation, scale = lossyScale }; } }
+        public Matrix4x4 worldToLocalMatrix { get { Vector3 s = lossyScale; return new Matrix4x4 { position = InverseTransformPoint(Vector3.zero), rotation = Quaternion.Inverse(rotation), scale = new Vector3(Div(1, s.x), Div(1, s.y), Div(1, s.z)) }; } }
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
         public Vector3 InverseTransformPoint(Vector3 p)
         {

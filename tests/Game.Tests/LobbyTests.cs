@@ -23,6 +23,12 @@ public class LobbyTests
             game.Do("click EquipGrid/1", "click SellBtn", "click PriceBtn", "wait 0.5");
             Assert.Equal(110, Profile().Gold);
             Assert.DoesNotContain("\n1|13010101|", File.ReadAllText(inven));
+
+            game.Walk(-40, 0, 1.5f);
+            InGameManager.Instance.ShopExclusiveState = true;
+            game.Walk(40, 0, 1.5f);
+            game.Walk(-40, 0, 1.5f);
+            Assert.True(InGameManager.Instance.ShopExclusiveState);
             Assert.Equal(0, game.Errors);
         }
     }
@@ -76,6 +82,12 @@ public class LobbyTests
             game.Do("click ShopList/0", "click BuyBtn");
             Assert.Equal(50, Profile().Gold);
             Assert.Equal(owned + 1, InvenWeaponManager._getList().Count);
+
+            game.Walk(0, 100, 2);
+            InGameManager.Instance.ShopExclusiveState = true;
+            game.Walk(0, -100, 2);
+            game.Walk(0, 100, 2);
+            Assert.True(InGameManager.Instance.ShopExclusiveState);
             Assert.Equal(0, game.Errors);
         }
     }
@@ -94,7 +106,9 @@ public class DiaryTests
             game.Do("click DQuestGrid/1", "click DiaryViewBtn", "wait 1");
             string first = game.Text("DiaryLabel");
             Assert.NotEqual("", first);
-            game.Do("click SkipBtn", "wait 1", "click Option", "click SOUND", "click Statstic", "wait 0.5");
+            game.Do("click SkipBtn", "wait 1", "click NextBtn", "wait 2");
+            Assert.Contains("And then, nothing.", game.Text("DiaryLabel"));
+            game.Do("click Option", "click SOUND", "click Statstic", "wait 0.5");
             Assert.Contains("[Doption]\n0|1|", File.ReadAllText(Path.Combine(game.Save, "Diary.txt")));
             Assert.Contains("KILL ENEMYS", game.Do("show STATSTICGrid"));
 

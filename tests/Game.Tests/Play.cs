@@ -77,6 +77,16 @@ public class Play : IDisposable
         Do("release MoveControl");
     }
 
+    // What the game logs while it does that.
+    public static string Logged(Action act)
+    {
+        string logged = "";
+        Action<string> print = UnityEngine.Debug.Output;
+        UnityEngine.Debug.Output = line => { logged += line + "\n"; print(line); };
+        try { act(); } finally { UnityEngine.Debug.Output = print; }
+        return logged;
+    }
+
     public T Find<T>(string name) where T : Component { return GameHost.Find(name).GetComponent<T>(); }
 
     public string Text(string name) { return Find<UILabel>(name).text; }

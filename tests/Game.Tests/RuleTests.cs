@@ -21,7 +21,8 @@ public class RuleTests
         {
             Dictionary<long, AStatsDTO> stats = AbilityStatsManager._getList();
             int cost = stats[5].Cost;
-            AbilityStatsManager._StatsLevelUp(stats, 5);
+            DiaryStaticsManager._GetStastics().StatsUpgrade = 99;
+            Assert.Contains("Achievement ACH_STATS_100 ", Play.Logged(() => AbilityStatsManager._StatsLevelUp(stats, 5)));
             Assert.Equal(cost * 2, stats[5].Cost);
 
             Dictionary<long, AWeaponDTO> skills = AbilityWeaponManager._getList();
@@ -147,6 +148,7 @@ public class RuleTests
             ServiceRewardManager._getShopItem(weapon);
             Assert.Equal(owned, InvenWeaponManager._getList().Count);
             Assert.Equal(weapon.Cost_Value - 1, Profile().Gold);
+            Assert.Equal(new[] { "500", "1.5K", "2.5M" }, new[] { 500, 1500, 2500000 }.Select(ServiceRewardManager._StringForValue));
         }
     }
 

@@ -9,6 +9,7 @@ public class StartTests
         using (Play game = new Play())
         {
             Assert.Contains("Touch to start", game.Do("show TitlePanel"));
+            Assert.Contains("needs", game.Do("click"));
             game.Do("click BGCollider", "wait 3");
             Assert.Equal(Gloval.E_GAME_STATE.LOBBY, GameManager.Instance.eGameState);
             Assert.Equal(4001, GameManager.Instance.playerActor.Profile.tutorial);

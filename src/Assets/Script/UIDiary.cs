@@ -129,6 +129,7 @@ public class UIDiary : MonoBehaviour
         
         LoadScanePrefab(DquestDto.QuestDtos[CurrentDiaryScenePrefabCount].Scane_Prefab);
         Diarystroy.DiaryChat.Clear();
+        CurrentDiaryChatCount = 0;
         DiaryLabel.text = string.Empty;
         Diarystroy.DiaryChatSplit(DquestDto.QuestDtos[CurrentDiaryScenePrefabCount].Scane_Text, DiaryLabel);
         CurrentDiaryScenePrefabCount++;
@@ -162,6 +163,7 @@ public class UIDiary : MonoBehaviour
         
         LoadScanePrefab(DquestDto.QuestDtos[CurrentDiaryScenePrefabCount].Scane_Prefab);
         Diarystroy.DiaryChat.Clear();
+        CurrentDiaryChatCount = 0;
         Diarystroy.DiaryChatSplit(DquestDto.QuestDtos[CurrentDiaryScenePrefabCount].Scane_Text, DiaryLabel);
         CurrentDiaryScenePrefabCount++;
     }
@@ -177,6 +179,7 @@ public class UIDiary : MonoBehaviour
         _QuestBase._set(_Index);
         LoadScanePrefab(_QuestBase.Scane_Prefab);
         Diarystroy.DiaryChat.Clear();
+        CurrentDiaryChatCount = 0;
         Diarystroy.DiaryChatSplit(_QuestBase.Scane_Text, DiaryLabel);
         CurrentDiaryScenePrefabCount++;
     }

@@ -68,7 +68,7 @@ public class GameManager : MonoBehaviour
                 GameObject go;
                 go = Instantiate(Resources.Load("SystemPrefab/GameManager")) as GameObject;
                 go.name = "GameManager";
-                _Instance = go.AddComponent<GameManager>();
+                _Instance = go.GetComponent<GameManager>();
 
 
 

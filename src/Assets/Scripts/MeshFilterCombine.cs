@@ -10,7 +10,7 @@ public class MeshFilterCombine : MonoBehaviour
         for (int i = 0; i < filters.Length; i++)
         {
             combine[i].mesh = filters[i].sharedMesh;
-            combine[i].transform = filters[i].transform.localToWorldMatrix;
+            combine[i].transform = transform.worldToLocalMatrix * filters[i].transform.localToWorldMatrix;
             if (filters[i].gameObject != gameObject) filters[i].gameObject.SetActive(false);
         }
 

@@ -16,15 +16,16 @@ public class AdmobManager : MonoBehaviour {
 	
 	public bool InterstiialAdmobShow(){
 		
-		this.adRequest = new AdRequest.Builder().Build();
-		
-		
-		
-		// Load an interstitial ad
-		this.interstitial.LoadAd(this.adRequest);
+		if(null == this.adRequest){
+			this.adRequest = new AdRequest.Builder().Build();
+			
+			// Load an interstitial ad, once until it is shown
+			this.interstitial.LoadAd(this.adRequest);
+		}
 		
 		if(interstitial.IsLoaded()){
 			interstitial.Show();
+			this.adRequest = null;
 			return true;
 		}else{
 			return false;

@@ -429,6 +429,7 @@ public class UIShop : MonoBehaviour {
 		for(int i = 0 ; i < InGameManager.Instance.ShopStagedto.ShopItemList[SelectItemIndex].ItemList.Count ; i++){
 			if(InGameManager.Instance.ShopStagedto.ShopItemList[SelectItemIndex].ItemList[i] == null){
 				Debug.Log("NULL MAT NE");
+				continue;
 			}
 			
 			switch(_ShopListIndex){

@@ -89,7 +89,7 @@ public class UIManager : MonoBehaviour
             {
                 GameObject _InGameManager = Instantiate(Resources.Load("UIManager")) as GameObject;
                 _InGameManager.name = "InGameManager";
-                _Instance = _InGameManager.AddComponent<UIManager>();
+                _Instance = _InGameManager.GetComponent<UIManager>();
             }
             return _Instance;
         }

@@ -21,9 +21,9 @@ public class Tutorial : MonoBehaviour
 			Profile.SetActive(false);
 		}
 
-		if(_Index <= 4007 || 4008 <= _Index)
+		Inven = GameObject.Find("Inven");
+		if(_Index <= 4004 || 4008 <= _Index)
 		{
-			Inven = GameObject.Find("Inven");
 			Inven.SetActive(false);
 		}
 
@@ -226,10 +226,13 @@ public class Tutorial : MonoBehaviour
 	{
 		StartCoroutine(UIManager.Instance.Tutorial.ActiveObj("Profile", 0.0f));
 		
-		UIManager.Instance.TutorialObjArrow = Instantiate(Resources.Load(PathTable.EffectPath + "eff_tutorial_guide")) as GameObject;
+		if (null == UIManager.Instance.TutorialObjArrow)
+		{
+			UIManager.Instance.TutorialObjArrow = Instantiate(Resources.Load(PathTable.EffectPath + "eff_tutorial_guide")) as GameObject;
+		}
 		UIManager.Instance.TutorialObjArrow.transform.parent = Profile.transform;
 		
-		UIManager.Instance.TutorialObjArrow.transform.parent = Inven.transform;
+		UIManager.Instance.TutorialObjArrow.transform.parent = Profile.transform;
 		UIManager.Instance.TutorialObjArrow.transform.localPosition = Vector3.zero;
 		UIManager.Instance.TutorialObjArrow.transform.localRotation = Quaternion.identity;
 		UIManager.Instance.TutorialObjArrow.transform.localScale = Vector3.one;

@@ -66,6 +66,7 @@ public class DiaryStory : MonoBehaviour {
                 DataChapter._set(2102);
                 UIDiary.Instance.LoadScanePrefab(DataChapter.Scane_Prefab);
                 DiaryChat.Clear();
+                UIDiary.Instance.CurrentDiaryChatCount = 0;
                 DiaryChatSplit(DataChapter.Scane_Text, UIDiary.Instance.DiaryLabel);
                 UIDiary.Instance.CurrentDiaryScenePrefabCount++;
             }

@@ -75,7 +75,7 @@ public static class GoogleArchieveManager
 			if(chkLen >= countArr.Length) chkLen = (countArr.Length -1);
 			long dwnOfCount = (long.Parse(countArr[chkLen]) -1);
 			
-			if(isCount >= upOfCount && isCount < dwnOfCount) 
+			if(isCount >= upOfCount && (isCount <= dwnOfCount || chkLen == i)) 
 			{
 				Social.ReportProgress(codeArr[i], 100, (bool success) => 
 				{
@@ -100,7 +100,7 @@ public static class GoogleArchieveManager
 			if(chkLen >= countArr.Length) chkLen = (countArr.Length -1);
 			long dwnOfCount = (long.Parse(countArr[chkLen]) -1);
 			
-			if(isCount >= upOfCount && isCount < dwnOfCount) 
+			if(isCount >= upOfCount && (isCount <= dwnOfCount || chkLen == i)) 
 			{
 				Social.ReportProgress(codeArr[i], 100, (bool success) => 
 				{
@@ -125,7 +125,7 @@ public static class GoogleArchieveManager
 			if(chkLen >= countArr.Length) chkLen = (countArr.Length -1);
 			long dwnOfCount = (long.Parse(countArr[chkLen]) -1);
 			
-			if(isCount >= upOfCount && isCount < dwnOfCount) 
+			if(isCount >= upOfCount && (isCount <= dwnOfCount || chkLen == i)) 
 			{
 				Social.ReportProgress(codeArr[i], 100, (bool success) => 
 				{
@@ -150,7 +150,7 @@ public static class GoogleArchieveManager
 			if(chkLen >= countArr.Length) chkLen = (countArr.Length -1);
 			long dwnOfCount = (long.Parse(countArr[chkLen]) -1);
 			
-			if(isCount >= upOfCount && isCount < dwnOfCount) 
+			if(isCount >= upOfCount && (isCount <= dwnOfCount || chkLen == i)) 
 			{
 				Social.ReportProgress(codeArr[i], 100, (bool success) => 
 				{
@@ -175,7 +175,7 @@ public static class GoogleArchieveManager
 			if(chkLen >= countArr.Length) chkLen = (countArr.Length -1);
 			long dwnOfCount = (long.Parse(countArr[chkLen]) -1);
 			
-			if(isCount >= upOfCount && isCount < dwnOfCount) 
+			if(isCount >= upOfCount && (isCount <= dwnOfCount || chkLen == i)) 
 			{
 				Social.ReportProgress(codeArr[i], 100, (bool success) => 
 				{
@@ -200,7 +200,7 @@ public static class GoogleArchieveManager
 			if(chkLen >= countArr.Length) chkLen = (countArr.Length -1);
 			long dwnOfCount = (long.Parse(countArr[chkLen]) -1);
 			
-			if(isCount >= upOfCount && isCount < dwnOfCount) 
+			if(isCount >= upOfCount && (isCount <= dwnOfCount || chkLen == i)) 
 			{
 				Social.ReportProgress(codeArr[i], 100, (bool success) => 
 				{

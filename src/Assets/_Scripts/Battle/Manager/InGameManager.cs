@@ -18,7 +18,7 @@ public class InGameManager : MonoBehaviour
 			{
 				GameObject MapManager = Instantiate(Resources.Load("SystemPrefab/InGameManager")) as GameObject;
 				MapManager.name = "InGameManager";
-				_Instance = MapManager.AddComponent<InGameManager>();
+				_Instance = MapManager.GetComponent<InGameManager>();
 			}
 			return _Instance;
 		}

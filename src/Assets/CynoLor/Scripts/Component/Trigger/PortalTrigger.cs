@@ -228,6 +228,7 @@ public class PortalTrigger : ColliderBase
                     }
 
                     UIManager.Instance.StartCoroutine(UIManager.Instance.UIObjecAni(objAniTime));      
+                    if (null == UIManager.Instance.Inven) { break; }
                     InGameManager.Instance.ShopExclusiveState = false;
                     Destroy(UIManager.Instance.Inven.gameObject);
                     break;
@@ -244,6 +245,7 @@ public class PortalTrigger : ColliderBase
                     GameManager.Instance.eGameState = Gloval.E_GAME_STATE.LOBBY;
                     ObjAni = GetComponent<Animation>();
                     StartCoroutine(PathTable.UIObjAnimationCloseCtrl(ObjAni));
+                    if (null == UIManager.Instance.Shop) { break; }
                     InGameManager.Instance.ShopExclusiveState = false;
                     Destroy(UIManager.Instance.Shop.gameObject);
                     break;
