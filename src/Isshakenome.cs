@@ -518,7 +518,7 @@ public class ShopStageManager
         int resultValueOption;
 
         int[] _OptionType = new int[7] { -1, 1, 2, 3, 4, 5, 6 };
-        resultValueOption = UnityEngine.Random.Range(0, _OptionType.Length);
+        resultValueOption = _OptionType[UnityEngine.Random.Range(0, _OptionType.Length)];
 
         return resultValueOption;
     }
@@ -573,7 +573,11 @@ public class ShopStageManager
             MaxValue = -1;
         }
 
-        Value = (int)UnityEngine.Random.Range(MinValue, MaxValue);
+        Value = UnityEngine.Random.Range(MinValue, MaxValue);
+        if (_OptionType == 1 || _OptionType == 3 || _OptionType == 5 || _OptionType == 6)
+        {
+            Value = (int)Value;
+        }
 
         if (Value <= 0)
         {

@@ -137,9 +137,12 @@ public class RuleTests
     {
         using (Play game = new Play())
         {
+            Profile().CurTheme = 3;
             ShopStageDTO shop = ShopStageManager._init();
             Assert.Equal(new[] { 0, 1, 2, 3, 4 }, shop.ShopItemList.Select(l => l.ShopType));
             Assert.All(shop.ShopItemList, l => Assert.Equal(3, l.ItemList.Count));
+            // A ring's mana recovery lies between 0.1 and 0.2 a theme.
+            Assert.All(shop.ShopItemList[3].ItemList, i => Assert.InRange(i.Value1, 0.29f, 0.61f));
 
             ShopItemDTO weapon = shop.ShopItemList[0].ItemList[0];
             int owned = InvenWeaponManager._getList().Count;
@@ -159,6 +162,8 @@ public class RuleTests
             ChestStageDTO stage = ChestStageManager._Init();
             Assert.NotEmpty(stage.ChestList);
             Assert.All(stage.ChestList, c => Assert.Equal(3, c.ChestKey));
+            // A hidden ring's mana recovery: 0.02 to 0.025 a stage and 0.06 a chest opened.
+            Assert.InRange(ChestStageManager._setRewardRing(Profile(), 1).Value1, 0.139f, 0.146f);
 
             ChestDTO chest = stage.ChestList[0];
             Profile().Key = chest.ChestKey;

@@ -597,7 +597,7 @@ public class ChestStageManager {
 		OptionType_Array [5] = 5;
 		OptionType_Array [6] = 6;
 
-		OptionType = Random.Range (0, OptionType_Array.Length);
+		OptionType = OptionType_Array [Random.Range (0, OptionType_Array.Length)];
 		return OptionType;
 	}
 
@@ -643,7 +643,11 @@ public class ChestStageManager {
 			value_e = -1.0f;
 		}
 
-		value = (int)Random.Range (value_s, value_e);
+		value = Random.Range (value_s, value_e);
+		if (_OptionType == 1 || _OptionType == 3 || _OptionType == 5 || _OptionType == 6)
+		{
+			value = (int)value;
+		}
 		
 		if (value <= 0) 
 		{

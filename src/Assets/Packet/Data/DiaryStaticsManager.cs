@@ -18,19 +18,19 @@ public class DiaryStaticsManager {
 
 
 		dto.uno = long.Parse(_staticsarray[0]);
-		dto.ReMortal = int.Parse(_staticsarray[1]);
-		dto.GetGold = int.Parse(_staticsarray[2]);
-		dto.GetKey = int.Parse(_staticsarray[3]);
-		dto.GetExp = int.Parse(_staticsarray[4]);
-		dto.GetItem = int.Parse(_staticsarray[5]);
-		dto.OpenChest = int.Parse(_staticsarray[6]);
-		dto.MoveStage = int.Parse(_staticsarray[7]);
-		dto.KillEnemy = int.Parse(_staticsarray[8]);
-		dto.KillGiant = int.Parse(_staticsarray[9]);
-		dto.KillRaid = int.Parse(_staticsarray[10]);
-		dto.HighStage = int.Parse(_staticsarray[11]);
-		dto.PlayTime = int.Parse(_staticsarray[12]);
-		dto.StatsUpgrade = int.Parse(_staticsarray[13]);
+		dto.ReMortal = long.Parse(_staticsarray[1]);
+		dto.GetGold = long.Parse(_staticsarray[2]);
+		dto.GetKey = long.Parse(_staticsarray[3]);
+		dto.GetExp = long.Parse(_staticsarray[4]);
+		dto.GetItem = long.Parse(_staticsarray[5]);
+		dto.OpenChest = long.Parse(_staticsarray[6]);
+		dto.MoveStage = long.Parse(_staticsarray[7]);
+		dto.KillEnemy = long.Parse(_staticsarray[8]);
+		dto.KillGiant = long.Parse(_staticsarray[9]);
+		dto.KillRaid = long.Parse(_staticsarray[10]);
+		dto.HighStage = long.Parse(_staticsarray[11]);
+		dto.PlayTime = long.Parse(_staticsarray[12]);
+		dto.StatsUpgrade = long.Parse(_staticsarray[13]);
 
 	}
 

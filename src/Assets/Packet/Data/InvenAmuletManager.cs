@@ -62,9 +62,9 @@ public class InvenAmuletManager  {
 		
 		int _gold = 10;
 		
-		dtoList.Remove (key);
+		_dtoList.Remove (key);
 		
-		_re = SaveLoader._saveInvenAmulet (dtoList);
+		_re = SaveLoader._saveInvenAmulet (_dtoList);
 		
 		if (_re) {
 			Dictionary<int, IProfileDTO> dd = InvenProfileManager._getList();

@@ -51,10 +51,10 @@ public class InvenArmorManager  {
 	}
 	public static Dictionary<long, IArmorDTO> _removeOne(Dictionary<long, IArmorDTO> _dtoList, long key) {
 		
-		dtoList.Remove (key);
+		_dtoList.Remove (key);
 		
-		SaveLoader._saveInvenArmor (dtoList);
-		return dtoList;
+		SaveLoader._saveInvenArmor (_dtoList);
+		return _dtoList;
 	}
 	public static bool _Sell(Dictionary<long, IArmorDTO> dtoList, long key) {
 		

@@ -75,9 +75,9 @@ public class InvenFaceManager
         bool _confirm = false;
         int _sellGold = 10;
         
-        dtoList.Remove(key);
+        _dtoList.Remove(key);
 
-        _confirm = SaveLoader._saveInvenFace (dtoList);
+        _confirm = SaveLoader._saveInvenFace (_dtoList);
 
         if(_confirm) {
             Dictionary<int, IProfileDTO> profileDTOList = InvenProfileManager._getList();

@@ -76,9 +76,9 @@ public class InvenRingManager
         bool _confirm = false;
         int _sellGold = 10;
         
-        dtoList.Remove(key);
+        _dtoList.Remove(key);
         
-        _confirm = SaveLoader._saveInvenRing (dtoList);
+        _confirm = SaveLoader._saveInvenRing (_dtoList);
 
         if(_confirm) {
             Dictionary<int, IProfileDTO> profileDTOList = InvenProfileManager._getList();

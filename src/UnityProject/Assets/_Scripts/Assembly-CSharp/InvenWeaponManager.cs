@@ -180,9 +180,9 @@ public class InvenWeaponManager
         bool _confirm = false;
         int _sellGold = 10;
 
-        dtoList.Remove(key);
+        _dtoList.Remove(key);
         
-        _confirm = SaveLoader._saveInvenWeapon (dtoList);
+        _confirm = SaveLoader._saveInvenWeapon (_dtoList);
 
         if(_confirm) {
             Dictionary<int, IProfileDTO> profileDTOList = InvenProfileManager._getList();
