@@ -111,14 +111,68 @@ public class RuleTests
             game.Do("wait 0.3");
             Assert.InRange(UnityEngine.Vector3.Distance(from, pushed.transform.position), 0.5f, 3f);
 
+            // Once the boss is up, every enemy is; meanwhile no hit reaches the hero.
+            hero.GetComponentInChildren<PlayerBodyCollider>().GetComponent<UnityEngine.SphereCollider>().enabled = false;
+            HighEnemyActor boss = UnityEngine.Object.FindObjectsOfType<HighEnemyActor>()[0];
+            for (int i = 0; i < 150 && !boss.StateFSM.isStartAi; i++) game.Do("wait 0.1");
+            EnemyActor dash = UnityEngine.Object.FindObjectsOfType<EnemyActor>().First(e => e != pushed && e.EnemyAtkType == Gloval.e_EnemyType.E_DASH);
+            EnemyActor[] others = UnityEngine.Object.FindObjectsOfType<EnemyActor>().Where(e => e != pushed && e != dash).ToArray();
+
+            // An enemy that has lost its target still dies; one in the deathing state is removed after its effect.
+            others[0].StateFSM.TargetPlayer = null;
+            others[0].CurrentLifePoint = 1;
+            others[0].GeneralDamage(hero);
+            others[1].StateFSM.ChangeState(FSMState.E_FSMState.E_DEATHING);
+            game.Do("wait 3");
+            Assert.True(others[0] == null && others[1] == null);
+
+            // The wave's last kill counts every enemy of the stage.
+            EnemyPathManager.Instance.OnceWaveCount = 1;
+            others[2].CurrentLifePoint = 1;
+            others[2].GeneralDamage(hero);
+            Assert.Equal(EnemyPathManager.Instance.StageTotalCount, DiaryStaticsManager._GetStastics().KillEnemy);
+
+            // A dash enemy far away dashes, then goes on at its own speed.
+            dash.transform.position = hero.transform.position + new UnityEngine.Vector3(30, 0, 0);
+            dash.StateFSM.ChangeState(FSMState.E_FSMState.E_ENEMY_DASH);
+            for (int i = 0; i < 80; i++)
+            {
+                game.Do("wait 0.1");
+                Assert.Contains(dash.StateFSM.FSMDashSpeed, new[] { 1f, dash.OriginDashSpeed });
+            }
+
+            // The boss: slowed it is slower; a second knockback while the first pushes lets it go on; without a target, as the wave's last, it still dies.
+            float speed = boss.HighEnemyMoveSpeed;
+            hero.eCondition = Gloval.E_CONDITION.E_SLOW;
+            boss.StateFSM.ChangeState(FSMState.E_FSMState.E_CONDITION);
+            Assert.True(boss.HighEnemyMoveSpeed < speed);
+            hero.eCondition = Gloval.E_CONDITION.E_KNOCKBACK;
+            boss.StateFSM.ChangeState(FSMState.E_FSMState.E_CONDITION);
+            boss.StateFSM.ChangeState(FSMState.E_FSMState.E_CONDITION);
+            game.Do("wait 0.5");
+            Assert.NotEqual(FSMState.E_FSMState.E_CONDITION, boss.StateFSM.state);
+            boss.StateFSM.TargetPlayer = null;
+            EnemyPathManager.Instance.OnceWaveCount = 1;
+            boss.CurrentLifePoint = 1;
+            boss.GeneralDamage(hero);
+            game.Do("wait 2.5");
+            Assert.True(boss == null);
+
             DataEnemy_base row = new DataEnemy_base();
             row._set(25000101);
+            row.Reg_Stiff = row.Reg_Push = 2;
             IProfileDTO p = Profile();
             p.StageLevel = 4;
             p.CurTheme = 3;
             EnemyStatsDTO enemy = EnemyStatsManager._getBattleStatsAdd(row, p);
             Assert.Equal((int)(row.Sts_life + 4 * 5f + 2 * 5f), enemy.LifeMax);
             Assert.Equal((int)(row.Sts_atk + 4 * 1.5f), enemy.AttackPoint);
+            Assert.Equal(enemy.Reg_Stiff, enemy.Reg_Push);
+
+            DataEnemy_Skill skills = new DataEnemy_Skill();
+            skills._set(29000501, 1);
+            skills._set(29000501, 2);
+            Assert.Equal(4, skills.BossDropList.Count);
 
             CombatStatsManager combat = new CombatStatsManager();
             for (int i = 0; i < 20; i++)

@@ -1,5 +1,6 @@
 // The stages, played through the start by a player past the tutorial.
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -29,8 +30,11 @@ public class StageTests
 
             game.Fight(3);
             Assert.Contains("boss_gauge", game.Do("show BOSSHP"));
+            HighEnemyActor boss = Object.FindObjectsOfType<HighEnemyActor>()[0];
+            Assert.Equal(boss.EstateDto.Drop_Exp, boss.listDropItem.Count(d => d.GetComponent<DropItemProperty>().DropItemType == (int)Gloval.e_ItemType.E_EXP));
             game.Fight(11);
             game.Do("wait 2");
+            Assert.Equal(EnemyPathManager.Instance.StageTotalCount, DiaryStaticsManager._GetStastics().KillEnemy);
             Assert.True(Profile().Gold > gold);
             Assert.True(Profile().CurExp > 0 || Profile().Level > 1);
             Assert.Equal(2, Profile().CurStage);

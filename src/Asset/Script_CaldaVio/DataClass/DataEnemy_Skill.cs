@@ -35,6 +35,7 @@ public class DataEnemy_Skill{
 		string[] rResult;
 		if(doc.TryGetValue(idx, out rResult)){
 			EnemySkillList = new List<EnemySkillDTO>();
+			BossDropList = new List<BossDropDTO>();
 			Index = int.Parse(rResult[0]);
 
 			string[] Set_Type = rResult[1].Split('/');

@@ -109,7 +109,7 @@ public class HighEnemyStateFSMGeneral : FSMState
 
         if(null == TargetPlayer)
         {
-            Debug.Log("Player Actor  :: " + TargetPlayer.name);
+            Debug.Log("Player Actor  :: " + InGameManager.Instance.playerActor.name);
             Debug.Log("me me  :: " + transform.name);
             Debug.Log("Why Player Empty!!!");
 
@@ -128,13 +128,13 @@ public class HighEnemyStateFSMGeneral : FSMState
                 _resultdto.GetKey = InGameManager.Instance.StageKey;
                 _resultdto.Result = 1;
 
-                TargetPlayer.Navigator.SetActive(true);
+                InGameManager.Instance.playerActor.Navigator.SetActive(true);
                 BattleStageManager._Finish (_resultdto);
 
                 Dictionary <int, IProfileDTO> _profilelist = InvenProfileManager._getList();
                 IProfileDTO _profiledto = InvenProfileManager._getOne(_profilelist, 0);
 
-                TargetPlayer.Profile = _profiledto;
+                InGameManager.Instance.playerActor.Profile = _profiledto;
             }
 
             ChangeState(E_FSMState.E_DEATHING);
@@ -155,7 +155,7 @@ public class HighEnemyStateFSMGeneral : FSMState
             _resultdto.GetGold = InGameManager.Instance.StageGold;
             _resultdto.GetKey = InGameManager.Instance.StageKey;
             _resultdto.Result = 1;
-            _resultdto.KillCount = EnemyPathManager.Instance.StageTotalCount - (EnemyPathManager.Instance.StageTotalCount - EnemyPathManager.Instance.OnceWaveCount);
+            _resultdto.KillCount = EnemyPathManager.Instance.StageTotalCount - EnemyPathManager.Instance.OnceWaveCount;
 
             TargetPlayer.Navigator.SetActive(true);
             BattleStageManager._Finish (_resultdto);
@@ -253,7 +253,7 @@ public class HighEnemyStateFSMGeneral : FSMState
     {
         float OriginSpeed = HighEnemyOwner.HighEnemyMoveSpeed;
 
-        HighEnemyOwner.HighEnemyMoveSpeed = HighEnemyOwner.HighEnemyMoveSpeed * 2f;
+        HighEnemyOwner.HighEnemyMoveSpeed = HighEnemyOwner.HighEnemyMoveSpeed * 0.5f;
 
         float StartTime = Time.time;
         while(true)
@@ -289,7 +289,7 @@ public class HighEnemyStateFSMGeneral : FSMState
 
                 HighEnemyOwner.IsCondition = false;
 
-                if(0f > HighEnemyOwner.CurrentLifePoint)
+                if(0f >= HighEnemyOwner.CurrentLifePoint)
                 {
                     HighEnemyOwner.CollCapsule.enabled = false;
                     GetComponentInChildren<EnemyBodyCollider>().GetComponent<SphereCollider>().enabled = false;
@@ -491,7 +491,10 @@ public class HighEnemyStateFSMGeneral : FSMState
         case Gloval.E_CONDITION.E_KNOCKBACK:
             {
                 if(true == HighEnemyOwner.isForce || Gloval.E_CONDITION.E_KNOCKBACK == HighEnemyOwner.eCondition)
+                {
+                    ChangeState(E_FSMState.E_ENEMY_DASH);
                     yield break;
+                }
 
                 HighEnemyOwner.CollCapsule.isTrigger = true;
                 HighEnemyOwner.isForce = true;
@@ -533,7 +536,10 @@ public class HighEnemyStateFSMGeneral : FSMState
         case Gloval.E_CONDITION.E_PULL:
             {
                 if(true == HighEnemyOwner.isForce || Gloval.E_CONDITION.E_PULL == HighEnemyOwner.eCondition)
+                {
+                    ChangeState(E_FSMState.E_ENEMY_DASH);
                     yield break;
+                }
 
                 HighEnemyOwner.CollCapsule.isTrigger = true;
                 HighEnemyOwner.isForce = true;

@@ -56,10 +56,10 @@ public class HighEnemyActor : Actor
 			    objDrop.SetActive(false);
 			    listDropItem.Add( objDrop );
             }
-
-            //로그라이크모드 경험치 드랍
-            PathTable.CreateEXPPrefab(EstateDto.Drop_Exp, listDropItem);
         }
+
+        //로그라이크모드 경험치 드랍
+        PathTable.CreateEXPPrefab(EstateDto.Drop_Exp, listDropItem);
 		
 		DropType = _Dropdto.DropType;
         DropValue = _Dropdto.DropValue;

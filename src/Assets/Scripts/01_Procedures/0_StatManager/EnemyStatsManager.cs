@@ -37,7 +37,7 @@ public static class EnemyStatsManager
             Cond_Type = EnemyData.Cond_Type,
             Cond_Value = EnemyData.Cond_Value,
             Reg_Stiff = EnemyData.Reg_Stiff + (EnemyData.Reg_Stiff * 0.05f * _IProfileDTO.StageLevel),
-            Reg_Push = EnemyData.Reg_Push + (EnemyData.Reg_Push * 5.0f * _IProfileDTO.StageLevel),
+            Reg_Push = EnemyData.Reg_Push + (EnemyData.Reg_Push * 0.05f * _IProfileDTO.StageLevel),
             Reg_Pull = EnemyData.Reg_Pull + (EnemyData.Reg_Pull * 0.05f * _IProfileDTO.StageLevel),
             Reg_Slow = EnemyData.Reg_Slow + (EnemyData.Reg_Slow * 0.05f * _IProfileDTO.StageLevel),
             Reg_Poison = EnemyData.Reg_Poison + (EnemyData.Reg_Poison * 0.05f * _IProfileDTO.StageLevel),

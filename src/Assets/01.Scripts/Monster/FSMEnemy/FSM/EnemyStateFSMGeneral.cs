@@ -157,7 +157,7 @@ public class EnemyStateFSMGeneral : FSMState
 
         if ( null == TargetPlayer)
         {
-            Debug.Log("Player Actor  :: " + TargetPlayer.name);
+            Debug.Log("Player Actor  :: " + InGameManager.Instance.playerActor.name);
             Debug.Log("me me  :: " + transform.name);
             Debug.Log("Why Player Empty!!!");
 
@@ -173,7 +173,7 @@ public class EnemyStateFSMGeneral : FSMState
 
                 bbb.Result = 1;
 
-                TargetPlayer.Navigator.SetActive(true);
+                InGameManager.Instance.playerActor.Navigator.SetActive(true);
 
                 BattleStageManager._Finish(bbb);
 
@@ -181,7 +181,7 @@ public class EnemyStateFSMGeneral : FSMState
 
                 IProfileDTO retinfo1 = InvenProfileManager._getOne(dicData, 0);
 
-                TargetPlayer.Profile = retinfo1;
+                InGameManager.Instance.playerActor.Profile = retinfo1;
             }
 
 
@@ -208,7 +208,7 @@ public class EnemyStateFSMGeneral : FSMState
             aaa.GetGold = InGameManager.Instance.StageGold;
             aaa.GetKey = InGameManager.Instance.StageKey;
             aaa.Result = 1;
-            aaa.KillCount = EnemyPathManager.Instance.StageTotalCount - (EnemyPathManager.Instance.StageTotalCount - EnemyPathManager.Instance.OnceWaveCount);
+            aaa.KillCount = EnemyPathManager.Instance.StageTotalCount - EnemyPathManager.Instance.OnceWaveCount;
 
             TargetPlayer.Navigator.SetActive(true);
 
@@ -367,7 +367,7 @@ public class EnemyStateFSMGeneral : FSMState
 
                 EnemyOwner.IsCondition = false;
 
-                if (EnemyOwner.CurrentLifePoint < 0)
+                if (EnemyOwner.CurrentLifePoint <= 0)
                 {
                     EnemyOwner.CollCapsule.enabled = false;
                     GetComponentInChildren<EnemyBodyCollider>().GetComponent<SphereCollider>().enabled = false;
@@ -573,7 +573,11 @@ public class EnemyStateFSMGeneral : FSMState
             case Gloval.E_CONDITION.E_KNOCKBACK:
 
                 if (EnemyOwner.isForce || EnemyOwner.eCondition == Gloval.E_CONDITION.E_KNOCKBACK)
+                {
+                    EnemyOwner.IsCondition = false;
+                    ChangeState(E_FSMState.E_IDLE);
                     yield break;
+                }
 
                 EnemyOwner.CollCapsule.isTrigger = true;
 
@@ -628,7 +632,11 @@ public class EnemyStateFSMGeneral : FSMState
             case Gloval.E_CONDITION.E_PULL:
 
                 if (EnemyOwner.isForce || EnemyOwner.eCondition == Gloval.E_CONDITION.E_PULL)
+                {
+                    EnemyOwner.IsCondition = false;
+                    ChangeState(E_FSMState.E_IDLE);
                     yield break;
+                }
 
                 EnemyOwner.CollCapsule.isTrigger = true;
 
@@ -716,7 +724,7 @@ public class EnemyStateFSMGeneral : FSMState
             {
                 DashStartTime = Time.time;
                 StartCoroutine(DashCoolTime());
-                FSMDashSpeed = EnemyOwner.EstateDto.MoveSpeed;
+                FSMDashSpeed = 1f;
             }
 
             if (Dist <= AttackRange)
@@ -736,7 +744,7 @@ public class EnemyStateFSMGeneral : FSMState
     }
     void DeathingBegin()
     {
-        gameObject.SetActive(false);
+        EnemyOwner.Model.SetActive(false);
         GameObject DieEffect = Instantiate(EnemyOwner.DieEffect);
         DieEffect.transform.position = transform.position;
         DieEffectDuration = DieEffect.GetComponentInChildren<ParticleSystem>().duration;
