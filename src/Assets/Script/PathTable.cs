@@ -103,7 +103,7 @@ public static class PathTable
 
         for (int i = 0; i < _EXP; ++i)
         {
-            obj = (GameObject)GameObject.Instantiate(obj);
+            obj = (GameObject)GameObject.Instantiate(InGameManager.Instance.EffDropExp);
 
             obj.GetComponent<DropItemProperty>().DropItemType = (int)Gloval.e_ItemType.E_EXP;
             obj.GetComponent<DropItemProperty>().Value = 1;

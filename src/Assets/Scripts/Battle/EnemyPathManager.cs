@@ -129,8 +129,8 @@ public class EnemyPathManager : MonoBehaviour
         {
             if(0==i)
             {
-                UIManager.Instance.LoadinTexture.transform.localPosition = new Vector3(UIManager.Instance.LoadinTexture.transform.position.x, 1000, 0);
-                UIManager.Instance.Controller.transform.localPosition = new Vector3(UIManager.Instance.Controller.transform.position.x, 0, 0);
+                UIManager.Instance.LoadinTexture.transform.localPosition = new Vector3(UIManager.Instance.LoadinTexture.transform.localPosition.x, 1000, 0);
+                UIManager.Instance.Controller.transform.localPosition = new Vector3(UIManager.Instance.Controller.transform.localPosition.x, 0, 0);
 
                UIManager.Instance.StageName.GetComponent<TweenAlpha>().ResetToBeginning();
                UIManager.Instance.StageName.GetComponent<TweenAlpha>().Play();

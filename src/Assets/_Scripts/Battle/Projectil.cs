@@ -51,7 +51,7 @@ public int   Count = 1;
                     electronic.transform.forward = (_TargetTran.position - _Tran.position).normalized;
                     electronic.transform.localScale = new Vector3(1.0f, 1.0f, Dist); 
 
-                    electronic.transform.rotation = new Quaternion(0, electronic.transform.rotation.y, electronic.transform.rotation.z, electronic.transform.rotation.w);
+                    electronic.transform.rotation = Quaternion.Euler(0, electronic.transform.eulerAngles.y, electronic.transform.eulerAngles.z);
 
                     coll.radius = coll.radius / (Dist / 2);
                     
@@ -94,7 +94,7 @@ public int   Count = 1;
 
                 if (Time.time - EndTime >= 3.0f)
                 {
-					if (Target.GetComponent<Actor>().IsDead)
+					if (null != Target && Target.GetComponent<Actor>().IsDead)
 					{
 						Target = EnemyPathManager.Instance.FindGuideProjectileTarget(this.gameObject);
 					}
@@ -110,7 +110,7 @@ public int   Count = 1;
                 }
                 else
                 {
-					if (Target.GetComponent<Actor>().IsDead)
+					if (null != Target && Target.GetComponent<Actor>().IsDead)
 					{
 						Target = EnemyPathManager.Instance.FindGuideProjectileTarget(this.gameObject);
 					}

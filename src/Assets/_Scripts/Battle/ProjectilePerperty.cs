@@ -21,8 +21,8 @@ public class ProjectilePerperty : MonoBehaviour
             GameObject effDamage = Instantiate(_playerActor.skillProperty.SkillDamageEffect) as GameObject;
 
             //이펙트위치 랜덤화..
-            _ExplosionPos = _ExplosionPos + UnityEngine.Random.insideUnitSphere * 0.5f;
-            Vector3 ExplosionPos = new Vector3(_ExplosionPos.x, 0.4f, _ExplosionPos.z);
+            Vector3 ExplosionPos = _ExplosionPos + UnityEngine.Random.insideUnitSphere * 0.5f;
+            ExplosionPos = new Vector3(ExplosionPos.x, 0.4f, ExplosionPos.z);
 
             effDamage.transform.position = ExplosionPos;
 
@@ -49,8 +49,8 @@ public class ProjectilePerperty : MonoBehaviour
             GameObject effDamage = Instantiate(_playerActor.skillProperty.SkillDamageEffect) as GameObject;
 
             //이펙트위치 랜덤화..
-            _ExplosionPos = _ExplosionPos + UnityEngine.Random.insideUnitSphere * 0.5f;
-            Vector3 ExplosionPos = new Vector3(_ExplosionPos.x, 0.4f, _ExplosionPos.z);
+            Vector3 ExplosionPos = _ExplosionPos + UnityEngine.Random.insideUnitSphere * 0.5f;
+            ExplosionPos = new Vector3(ExplosionPos.x, 0.4f, ExplosionPos.z);
 
             effDamage.transform.position = ExplosionPos;
 

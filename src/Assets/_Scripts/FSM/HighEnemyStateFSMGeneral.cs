@@ -155,7 +155,7 @@ public class HighEnemyStateFSMGeneral : FSMState
             _resultdto.GetGold = InGameManager.Instance.StageGold;
             _resultdto.GetKey = InGameManager.Instance.StageKey;
             _resultdto.Result = 1;
-            _resultdto.KillCount = EnemyPathManager.Instance.StageTotalCount - (EnemyPathManager.Instance.StageTotalCount - EnemyPathManager.Instance.OnceWaveCount);
+            _resultdto.KillCount = EnemyPathManager.Instance.StageTotalCount - EnemyPathManager.Instance.OnceWaveCount;
 
             TargetPlayer.Navigator.SetActive(true);
             BattleStageManager._Finish (_resultdto);

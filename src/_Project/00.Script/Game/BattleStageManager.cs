@@ -191,7 +191,7 @@ public class BattleStageManager
 				_DStatastics.GetKey += BResultDTO.GetKey;
 				_DStatastics.GetExp += BResultDTO.GetExp;
 				_DStatastics.MoveStage += 1;
-				_DStatastics.KillEnemy += stageDTO.TotalCount;
+				_DStatastics.KillEnemy += BResultDTO.KillCount;
 				_DStatastics.KillGiant = _DStatastics.KillGiant;
 				stageDTO = _Home();
 				break;

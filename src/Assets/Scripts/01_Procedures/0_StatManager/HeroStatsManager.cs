@@ -103,6 +103,7 @@ public class HeroStatsManager
     public static HeroStatsDTO _Init()
     {
         Hstatsdto = new HeroStatsDTO();
+        HweaponSkill = new WeaponSkill();
 
         Hstatsdto = _setAbilityStats(Hstatsdto);
         Hstatsdto = _setEquipStats(Hstatsdto);
@@ -316,10 +317,10 @@ public class HeroStatsManager
         Hstatsdto.Cond_Pull += HDftStatsDTO.Cond_Pull;
         Hstatsdto.Cond_Slow += HDftStatsDTO.Cond_Slow;
         Hstatsdto.Cond_Poison += HDftStatsDTO.Cond_Poison;
-        Hstatsdto.Reg_Poison += HDftStatsDTO.Reg_Poison;
-        Hstatsdto.Reg_Poison += HDftStatsDTO.Reg_Poison;
-        Hstatsdto.Reg_Poison += HDftStatsDTO.Reg_Poison;
-        Hstatsdto.Reg_Poison += HDftStatsDTO.Reg_Poison;
+        Hstatsdto.Reg_Stiff += HDftStatsDTO.Reg_Stiff;
+        Hstatsdto.Reg_Push += HDftStatsDTO.Reg_Push;
+        Hstatsdto.Reg_Pull += HDftStatsDTO.Reg_Pull;
+        Hstatsdto.Reg_Slow += HDftStatsDTO.Reg_Slow;
         Hstatsdto.Reg_Poison += HDftStatsDTO.Reg_Poison;
         Hstatsdto.SkillCost += HDftStatsDTO.SkillCost;
         Hstatsdto.MagnetPoint += HDftStatsDTO.MagnetPoint;

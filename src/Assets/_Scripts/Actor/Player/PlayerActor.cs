@@ -301,7 +301,7 @@ public class PlayerActor : Actor
         //장착된 장비 바디아머 변경
         if (4007 < Profile.tutorial) EquipmenetArmor();
 
-        else if (4022 < Profile.tutorial)
+        if (4022 < Profile.tutorial)
         {
             GetAnimationClip();
             anim.CrossFade(IdleAnimation.name);
@@ -408,6 +408,9 @@ public class PlayerActor : Actor
     {
         GetRecoveryItemClip = Resources.Load(PathTable.SoundPathSFX + PathTable.GetRecoveryItem) as AudioClip;
         GetPropertyItemClip = Resources.Load(PathTable.SoundPathSFX + PathTable.GetProertyItem) as AudioClip;
+
+        if (null != skillProperty && ESkillStyle.Equals(Gloval.E_SKILL_STYLE.STYLE_LAZER))
+            Destroy(skillProperty.FireEffect);
 
         skillProperty = new SKillProperty();
         ESkillStyle = (Gloval.E_SKILL_STYLE)_MainWeaponInfo.Skill_Style;

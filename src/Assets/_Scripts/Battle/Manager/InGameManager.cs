@@ -67,7 +67,7 @@ public class InGameManager : MonoBehaviour
 	{
         
 		playerActor = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerActor>();
-		if(playerActor.anim.IsPlaying("ani_hero_idle"))
+		if(!playerActor.anim.IsPlaying("ani_hero_idle"))
 		{
 			playerActor.anim.CrossFade("ani_hero_idle");
 		}
@@ -150,7 +150,8 @@ public class InGameManager : MonoBehaviour
                 }
                 else
                 {
-                    yield return null;
+                    yield return async;
+                    GC.Collect();
                 }
             }
         }
@@ -234,7 +235,7 @@ public class InGameManager : MonoBehaviour
     public IEnumerator GotoLobby()
     {
         playerActor.transform.position = new Vector3(13.51f,0.0f,15.38f);
-        playerActor.transform.rotation = new Quaternion(0.0f,152.0f,0.0f,1.0f);
+        playerActor.transform.rotation = Quaternion.Euler(0.0f,152.0f,0.0f);
 
 		if(null != GameManager.Instance.Theme)
 		{

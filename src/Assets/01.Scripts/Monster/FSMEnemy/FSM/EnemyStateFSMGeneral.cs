@@ -208,7 +208,7 @@ public class EnemyStateFSMGeneral : FSMState
             aaa.GetGold = InGameManager.Instance.StageGold;
             aaa.GetKey = InGameManager.Instance.StageKey;
             aaa.Result = 1;
-            aaa.KillCount = EnemyPathManager.Instance.StageTotalCount - (EnemyPathManager.Instance.StageTotalCount - EnemyPathManager.Instance.OnceWaveCount);
+            aaa.KillCount = EnemyPathManager.Instance.StageTotalCount - EnemyPathManager.Instance.OnceWaveCount;
 
             TargetPlayer.Navigator.SetActive(true);
 

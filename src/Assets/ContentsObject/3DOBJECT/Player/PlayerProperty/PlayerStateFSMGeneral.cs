@@ -12,6 +12,7 @@ public class PlayerStateFSMGeneral : FSMState
     public Actor ConditionActor;
     private Color dieColor = new Color(255, 255, 255, 0);
     private bool bdieDirection = false;
+    private bool bSlow = false;
 	[HideInInspector]
 	public bool IsMPTween = false;
 
@@ -56,7 +57,6 @@ public class PlayerStateFSMGeneral : FSMState
                 StopCoroutine("DeathingProc");
                 break;
             case E_FSMState.E_NONE:		
-                StopAllCoroutines();
                 break;
             case E_FSMState.E_ATTACK_IDLE:		
                 AttackIdleEnd();				
@@ -118,7 +118,7 @@ public class PlayerStateFSMGeneral : FSMState
             {
                 UIManager.Instance.DieTexture.GetComponent<BoxCollider>().enabled = true;
                 bdieDirection = false;
-                BattleStageManager._Finish(new BattleResultDTO() { GetExp = InGameManager.Instance.StageEXP, GetGold = InGameManager.Instance.StageGold, GetKey = InGameManager.Instance.StageKey, Result = 2, KillCount = EnemyPathManager.Instance.StageTotalCount - (EnemyPathManager.Instance.StageTotalCount - EnemyPathManager.Instance.OnceWaveCount) });
+                BattleStageManager._Finish(new BattleResultDTO() { GetExp = InGameManager.Instance.StageEXP, GetGold = InGameManager.Instance.StageGold, GetKey = InGameManager.Instance.StageKey, Result = 2, KillCount = EnemyPathManager.Instance.StageTotalCount - EnemyPathManager.Instance.OnceWaveCount });
             }
         }
     }
@@ -225,6 +225,11 @@ public class PlayerStateFSMGeneral : FSMState
 
     public override IEnumerator OnSlowCondition(float DurationTime)
     {
+        if (bSlow)
+        {
+            yield break;
+        }
+        bSlow = true;
         float StartTime = Time.time;
         float OriginSpeed = Owner.Hstatsdto.MoveSpeed;
         Owner.Hstatsdto.MoveSpeed = Owner.Hstatsdto.MoveSpeed / 2;
@@ -235,6 +240,7 @@ public class PlayerStateFSMGeneral : FSMState
 
                 Owner.eCondition = Gloval.E_CONDITION.NONE;
                 Owner.Hstatsdto.MoveSpeed = OriginSpeed;
+                bSlow = false;
 
                 break;
             }
@@ -384,11 +390,11 @@ public class PlayerStateFSMGeneral : FSMState
                 
                 electronic.transform.localScale = new Vector3(1, 1, Dist);
                 electronic.transform.forward = (_Target.transform.position - _Tran.position).normalized;
-                electronic.transform.rotation = new Quaternion(0, electronic.transform.rotation.y, electronic.transform.rotation.z, electronic.transform.rotation.w); ;
+                electronic.transform.rotation = Quaternion.Euler(0, electronic.transform.eulerAngles.y, electronic.transform.eulerAngles.z); ;
             }
             else
             {
-                Dist = Vector3.Distance(_Tran.position * -1, _Tran.position);
+                Dist = 45.0f;
                 electronic.transform.forward = transform.forward;
                 electronic.transform.localScale = new Vector3(1, 1, Dist / 10);
             }
@@ -397,7 +403,7 @@ public class PlayerStateFSMGeneral : FSMState
         }
         else 
         {
-            Dist = Vector3.Distance(_Tran.position * -1, _Tran.position);
+            Dist = 45.0f;
             electronic.transform.forward = transform.forward;
             electronic.transform.localScale = new Vector3(1,1, Dist/10);
  
