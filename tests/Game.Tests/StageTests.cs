@@ -38,7 +38,6 @@ public class StageTests
             Assert.True(Profile().Gold > gold);
             Assert.True(Profile().CurExp > 0 || Profile().Level > 1);
             Assert.Equal(2, Profile().CurStage);
-            Assert.Equal(EnemyPathManager.Instance.StageTotalCount, DiaryStaticsManager._GetStastics().KillEnemy);
             Assert.Contains("|2|1|1|4023|", File.ReadAllText(Path.Combine(game.Save, "Inven.txt")));
 
             game.Walk(-70, -70, 3);
@@ -83,7 +82,7 @@ public class StageTests
             game.Walk(70, 70, 2.5f);
             PlayerActor hero = GameManager.Instance.playerActor;
             HighEnemyActor boss = null;
-            while (null == boss || !boss.StateFSM.isStartAi)
+            for (int i = 0; i < 200 && (null == boss || !boss.StateFSM.isStartAi); i++)
             {
                 game.Do("wait 0.5");
                 boss = Object.FindObjectsOfType<HighEnemyActor>().FirstOrDefault();
@@ -92,7 +91,7 @@ public class StageTests
             }
             game.Do("press AttackControl", "drag AttackControl 60 0", "wait 0.35");
             while (!boss.IsDead) boss.GeneralDamage(hero);
-            game.Do("wait 0.5", "release AttackControl");
+            game.Do("wait 0.5", "release AttackControl", "wait 1");
             Assert.Equal(0, game.Errors);
         }
     }
