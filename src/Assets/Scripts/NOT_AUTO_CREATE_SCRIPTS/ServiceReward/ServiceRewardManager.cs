@@ -540,9 +540,7 @@ public class ServiceRewardManager
 		if(Cost_Value >= 10000000) 		tmpMReturn = (Cost_Value/1000000f).ToString("F0")+"M";
 		else if(Cost_Value >= 1000000) 	tmpMReturn = (Cost_Value/1000000f).ToString("F1")+"M";
 		else if(Cost_Value >= 100000) 	tmpMReturn = (Cost_Value/1000f).ToString("F0")+"K";
-		else if(Cost_Value >= 10000) 	tmpMReturn = (Cost_Value/1000f).ToString("F1")+"K";
 		else if(Cost_Value >= 1000) 	tmpMReturn = (Cost_Value/1000f).ToString("F1")+"K";
-		else tmpMReturn = Cost_Value.ToString();
 
 		return tmpMReturn;
 	}		
