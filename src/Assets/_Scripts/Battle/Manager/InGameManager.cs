@@ -258,8 +258,8 @@ public class InGameManager : MonoBehaviour
 		{
 			if(Time.time - DelayTime >= 1.0f)
 			{
-	            UIManager.Instance.LoadinTexture.transform.localPosition = new Vector3(UIManager.Instance.LoadinTexture.transform.position.x, 1000, 0);
-	            UIManager.Instance.Controller.transform.localPosition = new Vector3(UIManager.Instance.Controller.transform.position.x, 0, 0);
+	            UIManager.Instance.LoadinTexture.transform.localPosition = new Vector3(UIManager.Instance.LoadinTexture.transform.localPosition.x, 1000, 0);
+	            UIManager.Instance.Controller.transform.localPosition = new Vector3(UIManager.Instance.Controller.transform.localPosition.x, 0, 0);
 
 		        playerActor.Navigator.SetActive(false);
 

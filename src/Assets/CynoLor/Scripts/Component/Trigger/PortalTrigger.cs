@@ -24,8 +24,8 @@ public class PortalTrigger : ColliderBase
                     }
                     if (player.Profile.tutorial == 4013)
                     {
-                        UIManager.Instance.Controller.transform.localPosition = new Vector3(UIManager.Instance.Controller.transform.position.x, 1000, 0);
-                        UIManager.Instance.LoadinTexture.transform.localPosition = new Vector3(UIManager.Instance.LoadinTexture.transform.position.x, 0, 0);
+                        UIManager.Instance.Controller.transform.localPosition = new Vector3(UIManager.Instance.Controller.transform.localPosition.x, 1000, 0);
+                        UIManager.Instance.LoadinTexture.transform.localPosition = new Vector3(UIManager.Instance.LoadinTexture.transform.localPosition.x, 0, 0);
 
                         InGameManager.Instance.StartCoroutine(InGameManager.Instance.GotoLobby());
                         GameManager.Instance.playerActor.Profile.tutorial = 4014;
