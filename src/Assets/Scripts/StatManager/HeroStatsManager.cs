@@ -114,7 +114,6 @@ public class HeroStatsManager
 
     public static HeroStatsDTO _setAbilityStats(HeroStatsDTO Hstatsdto)
     {
-        AbilityStatsManager CAbilityStatsManager = new AbilityStatsManager();
         Dictionary<long, AStatsDTO> _AStatsDTO = AbilityStatsManager._getList();
 
         //기본스텟 받아옴
@@ -135,39 +134,29 @@ public class HeroStatsManager
         //색인번호 0의 경우 미장착 중인 장비.
         Dictionary<int, IEquipDTO> _EquipDTO = InvenEquipmentManager._getList();
         IEquipDTO EquipInfo = InvenEquipmentManager._getOne(_EquipDTO,0);
-        long Asrmor  = EquipInfo.armor_uno;
+        long Aarmor  = EquipInfo.armor_uno;
         long Aface = EquipInfo.face_uno;
         long Aweapon = EquipInfo.weapon_a_uno;
         long Aamulet = EquipInfo.amulet_uno;
         long Aring =  EquipInfo.ring_uno;
         
-        if(Asrmor > 0)
+        if(Aarmor > 0)
         {
             Dictionary<long, IArmorDTO> _ArmorDTO = InvenArmorManager._getList();
-            IArmorDTO ArmorInfo = InvenArmorManager._getOne(_ArmorDTO, Asrmor);
+            IArmorDTO ArmorInfo = InvenArmorManager._getOne(_ArmorDTO, Aarmor);
 
             if (ArmorInfo.Option1 > 0)
             {
-                int AOptiontype1 = ArmorInfo.Option1;
-                float AOptionValue1 = ArmorInfo.Value1;
-
-                Hstatsdto = _setEquipStatsAdd(Hstatsdto, AOptiontype1, AOptionValue1);
-
+                Hstatsdto = _setEquipStatsAdd(Hstatsdto, ArmorInfo.Option1, ArmorInfo.Value1);
             }
             if (ArmorInfo.Option2 > 0)
             {
-                int AOptiontype2 = ArmorInfo.Option2;
-                float AOptionValue2 = ArmorInfo.Value2;
-
-                Hstatsdto = _setEquipStatsAdd(Hstatsdto, AOptiontype2, AOptionValue2);
+                Hstatsdto = _setEquipStatsAdd(Hstatsdto, ArmorInfo.Option2, ArmorInfo.Value2);
             }
 
             if (ArmorInfo.Option3 > 0)
             {
-                int AOptiontype3 = ArmorInfo.Option3;
-                float AOptionValue3 = ArmorInfo.Value3;
-
-                Hstatsdto = _setEquipStatsAdd(Hstatsdto, AOptiontype3, AOptionValue3);
+                Hstatsdto = _setEquipStatsAdd(Hstatsdto, ArmorInfo.Option3, ArmorInfo.Value3);
             }
         }
         if (Aface > 0)
@@ -177,25 +166,16 @@ public class HeroStatsManager
 
             if (FaceInfo.Option1 > 0)
             {
-                int AOptiontype1 = FaceInfo.Option1;
-                float AOptionValue1 = FaceInfo.Value1;
-
-                Hstatsdto = _setEquipStatsAdd(Hstatsdto, AOptiontype1, AOptionValue1);
+                Hstatsdto = _setEquipStatsAdd(Hstatsdto, FaceInfo.Option1, FaceInfo.Value1);
             }
             if (FaceInfo.Option2 > 0)
             {
-                int AOptiontype2 = FaceInfo.Option2;
-                float AOptionValue2 = FaceInfo.Value2;
-
-                Hstatsdto = _setEquipStatsAdd(Hstatsdto, AOptiontype2, AOptionValue2);
+                Hstatsdto = _setEquipStatsAdd(Hstatsdto, FaceInfo.Option2, FaceInfo.Value2);
             }
 
             if (FaceInfo.Option3 > 0)
             {
-                int AOptiontype3 = FaceInfo.Option3;
-                float AOptionValue3 = FaceInfo.Value3;
-
-                Hstatsdto = _setEquipStatsAdd(Hstatsdto, AOptiontype3, AOptionValue3);
+                Hstatsdto = _setEquipStatsAdd(Hstatsdto, FaceInfo.Option3, FaceInfo.Value3);
             }
         }
         if(Aweapon > 0)
@@ -205,26 +185,17 @@ public class HeroStatsManager
 
             if (WeaponInfo.Option1 > 0)
             {
-                int  AOptiontype1 = WeaponInfo.Option1;
-                float  AOptionValue1 = WeaponInfo.Value1;
-
-                Hstatsdto = _setEquipStatsAdd(Hstatsdto, AOptiontype1, AOptionValue1);
+                Hstatsdto = _setEquipStatsAdd(Hstatsdto, WeaponInfo.Option1, WeaponInfo.Value1);
             }
 
             if (WeaponInfo.Option2 > 0)
             {
-                int AOptiontype2 = WeaponInfo.Option2;
-                float AOptionValue2 = WeaponInfo.Value2;
-
-                Hstatsdto = _setEquipStatsAdd(Hstatsdto, AOptiontype2, AOptionValue2);
+                Hstatsdto = _setEquipStatsAdd(Hstatsdto, WeaponInfo.Option2, WeaponInfo.Value2);
             }
 
             if (WeaponInfo.Option3 > 0)
             {
-                int AOptiontype3 = WeaponInfo.Option3;
-                float AOptionValue3 = WeaponInfo.Value3;
-
-                Hstatsdto = _setEquipStatsAdd(Hstatsdto, AOptiontype3, AOptionValue3);
+                Hstatsdto = _setEquipStatsAdd(Hstatsdto, WeaponInfo.Option3, WeaponInfo.Value3);
             }
 
             if(WeaponInfo.Skill_Index > 0)
@@ -249,25 +220,16 @@ public class HeroStatsManager
 
             if (AmuletInfo.Option1 > 0)
             {
-                int AOptiontype1 = AmuletInfo.Option1;
-                float AOptionValue1 = AmuletInfo.Value1;
-
-                Hstatsdto = _setEquipStatsAdd(Hstatsdto, AOptiontype1, AOptionValue1);
+                Hstatsdto = _setEquipStatsAdd(Hstatsdto, AmuletInfo.Option1, AmuletInfo.Value1);
             }
             if (AmuletInfo.Option2 > 0)
             {
-                int AOptiontype2 = AmuletInfo.Option2;
-                float AOptionValue2 = AmuletInfo.Value2;
-
-                Hstatsdto = _setEquipStatsAdd(Hstatsdto, AOptiontype2, AOptionValue2);
+                Hstatsdto = _setEquipStatsAdd(Hstatsdto, AmuletInfo.Option2, AmuletInfo.Value2);
             }
 
             if (AmuletInfo.Option3 > 0)
             {
-                int AOptiontype3 = AmuletInfo.Option3;
-                float AOptionValue3 = AmuletInfo.Value3;
-
-                Hstatsdto = _setEquipStatsAdd(Hstatsdto, AOptiontype3, AOptionValue3);
+                Hstatsdto = _setEquipStatsAdd(Hstatsdto, AmuletInfo.Option3, AmuletInfo.Value3);
             }
         }
         if (Aring > 0)
@@ -277,25 +239,16 @@ public class HeroStatsManager
 
             if (RingInfo.Option1 > 0)
             {
-                int AOptiontype1 = RingInfo.Option1;
-                float AOptionValue1 = RingInfo.Value1;
-
-                Hstatsdto = _setEquipStatsAdd(Hstatsdto, AOptiontype1, AOptionValue1);
+                Hstatsdto = _setEquipStatsAdd(Hstatsdto, RingInfo.Option1, RingInfo.Value1);
             }
             if (RingInfo.Option2 > 0)
             {
-                int AOptiontype2 = RingInfo.Option2;
-                float AOptionValue2 = RingInfo.Value2;
-
-                Hstatsdto = _setEquipStatsAdd(Hstatsdto, AOptiontype2, AOptionValue2);
+                Hstatsdto = _setEquipStatsAdd(Hstatsdto, RingInfo.Option2, RingInfo.Value2);
             }
 
             if (RingInfo.Option3 > 0)
             {
-                int AOptiontype3 = RingInfo.Option3;
-                float AOptionValue3 = RingInfo.Value3;
-
-                Hstatsdto = _setEquipStatsAdd(Hstatsdto, AOptiontype3, AOptionValue3);
+                Hstatsdto = _setEquipStatsAdd(Hstatsdto, RingInfo.Option3, RingInfo.Value3);
             }
         }
         return Hstatsdto;
@@ -466,8 +419,6 @@ public class HeroStatsManager
     public static WeaponMastery _setWeaponMasteryBonus(IWeaponDTO WeaponInfo)
     {
         WeaponMastery _WeaponMastery = new WeaponMastery();
-        Dictionary<long, AWeaponDTO> _AWeaponDTO = AbilityWeaponManager._getList();
-
         return _WeaponMastery;
     }
     public static HeroStatsDTO _setMasteryCheck(WeaponMastery _WeaponMastery, HeroStatsDTO Hstatsdto, int Atype, int Alevel)
