@@ -31,8 +31,6 @@ public class EnemyStateFSMGeneral : FSMState
     public float FSMDashSpeed = 1.0f;
     public float ActiveDashRange = 4.0f;
 
-    public EnemyStateFSMGeneral() { }
-
     void Update()
     {
         if( bAtkDelay == false && Time.time - AtkDelayTime >= 3f ) {
@@ -169,19 +167,19 @@ public class EnemyStateFSMGeneral : FSMState
 
                 EnemyPathManager.Instance.DicEnemySpawnPos.Clear();
 
-                BattleResultDTO bbb = new BattleResultDTO();
+                BattleResultDTO _resultdto = new BattleResultDTO();
 
-                bbb.Result = 1;
+                _resultdto.Result = 1;
 
                 InGameManager.Instance.playerActor.Navigator.SetActive(true);
 
-                BattleStageManager._Finish(bbb);
+                BattleStageManager._Finish(_resultdto);
 
                 Dictionary<int, IProfileDTO> dicData = InvenProfileManager._getList();
 
-                IProfileDTO retinfo1 = InvenProfileManager._getOne(dicData, 0);
+                IProfileDTO _profiledto = InvenProfileManager._getOne(dicData, 0);
 
-                InGameManager.Instance.playerActor.Profile = retinfo1;
+                InGameManager.Instance.playerActor.Profile = _profiledto;
             }
 
 
@@ -194,31 +192,28 @@ public class EnemyStateFSMGeneral : FSMState
             return;
         }
 
-        if( false == TargetPlayer.IsDead ) {
-        }
-
         if( EnemyPathManager.Instance.OnceWaveCount <= 0 ) {
             InGameManager.Instance.StageCleartran.position = new Vector3(InGameManager.Instance.StageCleartran.position.x, 0.3f, InGameManager.Instance.StageCleartran.position.z);
 
             EnemyPathManager.Instance.DicEnemySpawnPos.Clear();
 
-            BattleResultDTO aaa = new BattleResultDTO();
+            BattleResultDTO _resultdto = new BattleResultDTO();
 
-            aaa.GetExp = InGameManager.Instance.StageEXP;
-            aaa.GetGold = InGameManager.Instance.StageGold;
-            aaa.GetKey = InGameManager.Instance.StageKey;
-            aaa.Result = 1;
-            aaa.KillCount = EnemyPathManager.Instance.StageTotalCount - EnemyPathManager.Instance.OnceWaveCount;
+            _resultdto.GetExp = InGameManager.Instance.StageEXP;
+            _resultdto.GetGold = InGameManager.Instance.StageGold;
+            _resultdto.GetKey = InGameManager.Instance.StageKey;
+            _resultdto.Result = 1;
+            _resultdto.KillCount = EnemyPathManager.Instance.StageTotalCount - EnemyPathManager.Instance.OnceWaveCount;
 
             TargetPlayer.Navigator.SetActive(true);
 
-            BattleStageManager._Finish(aaa);
+            BattleStageManager._Finish(_resultdto);
 
             Dictionary<int, IProfileDTO> dicData = InvenProfileManager._getList();
 
-            IProfileDTO retinfo1 = InvenProfileManager._getOne(dicData, 0);
+            IProfileDTO _profiledto = InvenProfileManager._getOne(dicData, 0);
 
-            TargetPlayer.Profile = retinfo1;
+            TargetPlayer.Profile = _profiledto;
         }
 
         // Ready Die Logic and Die Effect!!!
@@ -436,7 +431,6 @@ public class EnemyStateFSMGeneral : FSMState
             yield break;
 
         float Dist = 0f;
-        Vector3 Vecforward = Vector3.zero;
 
         while( true)
         {
@@ -444,10 +438,8 @@ public class EnemyStateFSMGeneral : FSMState
 				yield break;
             
             Dist = Vector3.Distance(transform.position, TargetPlayer.transform.position);
-            Vecforward = (TargetPlayer.transform.position - transform.position).normalized;
 
-
-            transform.forward = Vecforward;
+            transform.forward = (TargetPlayer.transform.position - transform.position).normalized;
 
             if( Dist > AttackRange && EnemyOwner.EnemyAtkType != Gloval.e_EnemyType.E_DASH)
             {
@@ -788,8 +780,6 @@ public class EnemyStateFSMGeneral : FSMState
             }
 
             Dist = Vector3.Distance(transform.position, TargetPlayer.transform.position);
-
-            transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
 
             if (Dist > AttackRange)
             {

@@ -305,7 +305,7 @@ public class HighEnemyStateFSMGeneral : FSMState
 
     public void CreateMeleeSkillEffect()
     {
-        GameObject Effect = Instantiate(HighEnemyOwner.SkillSet[CurrentSkillIdx].SkillEffect) as GameObject;
+        GameObject Effect = Instantiate(HighEnemyOwner.SkillSet[CurrentSkillIdx].SkillEffect);
         Effect.transform.position = new Vector3(transform.position.x,0.3f,transform.position.z);
         Effect.transform.parent = transform;
         Effect.transform.localPosition = Vector3.zero;
@@ -334,7 +334,7 @@ public class HighEnemyStateFSMGeneral : FSMState
             {
                 for(int i = 0; i < HighEnemyOwner.SkillSet[CurrentSkillIdx].ProjectileCount; ++i)
                 {
-                    Effect = Instantiate(HighEnemyOwner.SkillSet[CurrentSkillIdx].SkillEffect) as GameObject;
+                    Effect = Instantiate(HighEnemyOwner.SkillSet[CurrentSkillIdx].SkillEffect);
                     Effect.transform.parent = HighEnemyOwner.SkillEffStartPos;
                     Effect.transform.localPosition = Vector3.zero;
                     Effect.transform.localRotation = Quaternion.identity;
@@ -356,7 +356,7 @@ public class HighEnemyStateFSMGeneral : FSMState
             {
                 for(int i = 0; i < HighEnemyOwner.SkillSet[CurrentSkillIdx].ProjectileCount; ++i)
                 {
-                    Effect = Instantiate(HighEnemyOwner.SkillSet[CurrentSkillIdx].SkillEffect) as GameObject;
+                    Effect = Instantiate(HighEnemyOwner.SkillSet[CurrentSkillIdx].SkillEffect);
                     Effect.transform.parent = HighEnemyOwner.SkillEffStartPos;
                     Effect.transform.localPosition = Vector3.zero;
                     Effect.transform.localRotation = Quaternion.identity;
@@ -399,10 +399,7 @@ public class HighEnemyStateFSMGeneral : FSMState
             yield break;
         }
 
-        float Dist = 0f;
-        Vector3 Vecforward = (TargetPlayer.transform.position - transform.position).normalized;
-
-        transform.forward = (Vecforward);
+        transform.forward = (TargetPlayer.transform.position - transform.position).normalized;
 
         float AniTime = 0f;
         while(true)
@@ -412,18 +409,12 @@ public class HighEnemyStateFSMGeneral : FSMState
                 yield break;
             }
 
-            Dist = Vector3.Distance(transform.position, TargetPlayer.transform.position);
-
             if(false == bAttack)
             {
                 bAttack = true;
                 AttackStartTime = Time.time;
                 AtkDelayTime = Time.time;
-                if(true == HighEnemyOwner.anim.IsPlaying(HighEnemyOwner.SkillSet[CurrentSkillIdx].SkillAni.name))
-                {
-
-                }
-                else
+                if(false == HighEnemyOwner.anim.IsPlaying(HighEnemyOwner.SkillSet[CurrentSkillIdx].SkillAni.name))
                 {
                     HighEnemyOwner.anim.CrossFade(HighEnemyOwner.SkillSet[CurrentSkillIdx].SkillAni.name);
                 }
@@ -461,10 +452,7 @@ public class HighEnemyStateFSMGeneral : FSMState
 
     private void ConditionBegin() 
     {
-        if(true == HighEnemyOwner.anim.IsPlaying(HighEnemyOwner.HitAnimation.name))
-        {
-        }
-        else
+        if(false == HighEnemyOwner.anim.IsPlaying(HighEnemyOwner.HitAnimation.name))
         {
             HighEnemyOwner.anim.CrossFade(HighEnemyOwner.HitAnimation.name);
         }
@@ -636,7 +624,7 @@ public class HighEnemyStateFSMGeneral : FSMState
     private void DeathingBegin() 
     {
         HighEnemyOwner.anim.CrossFade(HighEnemyOwner.DieAnimation.name);
-        GameObject _dieCommon = Instantiate(HighEnemyOwner.DieCommonEffect) as GameObject;
+        GameObject _dieCommon = Instantiate(HighEnemyOwner.DieCommonEffect);
         _dieCommon.transform.parent = this.transform;
         _dieCommon.transform.localPosition = Vector3.zero;
         _dieCommon.transform.localRotation = Quaternion.identity;
@@ -650,7 +638,7 @@ public class HighEnemyStateFSMGeneral : FSMState
         {
             if((Time.time - DieStartTime) >= 2f)
             {
-                GameObject _dieEffect = Instantiate(HighEnemyOwner.DieEffect) as GameObject;
+                GameObject _dieEffect = Instantiate(HighEnemyOwner.DieEffect);
                 
                 for(int i = 0; i < HighEnemyOwner.listDropItem.Count; i++)
                 {
@@ -675,10 +663,7 @@ public class HighEnemyStateFSMGeneral : FSMState
 
     private void IdleBegin() 
     {
-        if(true == HighEnemyOwner.anim.IsPlaying(HighEnemyOwner.IdleAnimation.name))
-        {
-        }
-        else
+        if(false == HighEnemyOwner.anim.IsPlaying(HighEnemyOwner.IdleAnimation.name))
         {
             HighEnemyOwner.anim.CrossFade(HighEnemyOwner.IdleAnimation.name);
         }
@@ -701,7 +686,6 @@ public class HighEnemyStateFSMGeneral : FSMState
             }
 
             Dist = Vector3.Distance(transform.position, TargetPlayer.transform.position);
-            transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
 
             CurrentSkillIdx = Random.Range(0, HighEnemyOwner.SkillSet.Length);
 
