@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 public class EnemyActor : Actor
 {
-#region Animation light maping
     public int SpawnIdx = 0;    
     
     public EnemyStateFSMGeneral StateFSM;
@@ -18,7 +17,6 @@ public class EnemyActor : Actor
     public int DropType = -1;
     public float DropValue = 0.0f;
 	public List<GameObject> listDropItem = new List<GameObject>();
-    #endregion
 
     public Gloval.e_EnemyType EnemyAtkType = Gloval.e_EnemyType.E_WORKER;
     

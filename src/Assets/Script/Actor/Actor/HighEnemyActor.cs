@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 public class HighEnemyActor : Actor
 {
-#region Animation light maping
     public int SpawnIdx = 0;    
     
     public HighEnemyStateFSMGeneral StateFSM;
@@ -19,7 +18,6 @@ public class HighEnemyActor : Actor
     public int DropType = -1;
     public float DropValue = 0.0f;
 	public List<GameObject> listDropItem = new List<GameObject>();
-#endregion
 
     public Gloval.e_EnemyType EnemyAtkType = Gloval.e_EnemyType.E_BOSS;
     public HighEnemySkillSet[] SkillSet = new HighEnemySkillSet[1];
@@ -155,9 +153,7 @@ public class HighEnemyActor : Actor
         {
              CollCapsule.enabled = false;
 
-            HighEnemyBodyCollider bodycolarr = GetComponentInChildren<HighEnemyBodyCollider>();
-
-            bodycolarr.GetComponent<SphereCollider>().enabled = false;
+            GetComponentInChildren<HighEnemyBodyCollider>().GetComponent<SphereCollider>().enabled = false;
             
 
             IsDead = true;
@@ -192,9 +188,7 @@ public class HighEnemyActor : Actor
             {
                 CollCapsule.enabled = false;
 
-                HighEnemyBodyCollider bodycolarr = GetComponentInChildren<HighEnemyBodyCollider>();
-
-                bodycolarr.GetComponent<SphereCollider>().enabled = false;
+                GetComponentInChildren<HighEnemyBodyCollider>().GetComponent<SphereCollider>().enabled = false;
                 
 
                 IsDead = true;
