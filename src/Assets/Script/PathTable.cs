@@ -89,7 +89,7 @@ public static class PathTable
         if (null != obj)
         {
             //Instance 생성 후 리턴
-            obj = (GameObject)GameObject.Instantiate(obj);
+            obj = GameObject.Instantiate(obj);
 
             obj.GetComponent<DropItemProperty>().DropItemType = _Type;
             obj.GetComponent<DropItemProperty>().Value = _Value;
@@ -103,7 +103,7 @@ public static class PathTable
 
         for (int i = 0; i < _EXP; ++i)
         {
-            obj = (GameObject)GameObject.Instantiate(InGameManager.Instance.EffDropExp);
+            obj = GameObject.Instantiate(InGameManager.Instance.EffDropExp);
 
             obj.GetComponent<DropItemProperty>().DropItemType = (int)Gloval.e_ItemType.E_EXP;
             obj.GetComponent<DropItemProperty>().Value = 1;

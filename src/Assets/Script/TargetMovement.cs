@@ -36,14 +36,14 @@ public class TargetMovement : MonoBehaviour {
         bRotate = true;
         IsChangeDirection = true;
         
-        if ((int)playerActor.ESkillStyle == (int)Gloval.E_SKILL_STYLE.STYLE_MELEE)
+        if (playerActor.ESkillStyle == Gloval.E_SKILL_STYLE.STYLE_MELEE)
             if (MeleeDirection)
                 return;
        
         Vector3 MouseDIr = new Vector3(rotate.x, transform.position.y, rotate.y - TargetInitPos.z);
 
 
-        if ((int)playerActor.ESkillStyle != (int)Gloval.E_SKILL_STYLE.STYLE_MELEE)
+        if (playerActor.ESkillStyle != Gloval.E_SKILL_STYLE.STYLE_MELEE)
         {
             playerActor.SkillMovePos = MouseDIr.normalized;
             transform.forward = MouseDIr.normalized;
@@ -168,7 +168,7 @@ public class TargetMovement : MonoBehaviour {
                 if (playerActor.IsDead)
                     return;
 
-                if ((int)playerActor.ESkillStyle != (int)Gloval.E_SKILL_STYLE.STYLE_MELEE)
+                if (playerActor.ESkillStyle != Gloval.E_SKILL_STYLE.STYLE_MELEE)
                 {
                     if (AttackContorolTouchUpTime != 0f && Time.time - AttackContorolTouchUpTime >= AttackControlDelay)
                     {
@@ -182,7 +182,7 @@ public class TargetMovement : MonoBehaviour {
                 {
 
 
-                    if ((int)playerActor.ESkillStyle == (int)Gloval.E_SKILL_STYLE.STYLE_MELEE)
+                    if (playerActor.ESkillStyle == Gloval.E_SKILL_STYLE.STYLE_MELEE)
                         if (null != playerActor.SkillAnimation)
                             if (playerActor.anim.IsPlaying(playerActor.SkillAnimation.name))
                                 return;

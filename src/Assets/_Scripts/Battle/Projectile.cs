@@ -42,7 +42,7 @@ public int   Count = 1;
                     if (Dist > 4)
                         break;
 
-                    GameObject electronic = Instantiate(InGameManager.Instance.playerActor.skillProperty.FireEffect) as GameObject;
+                    GameObject electronic = Instantiate(InGameManager.Instance.playerActor.skillProperty.FireEffect);
                     coll = electronic.GetComponentInChildren<SphereCollider>();
 
                     electronic.GetComponent<Projectile>().ESkillStyle = Gloval.E_SKILL_STYLE.STYLE_CHAIN;

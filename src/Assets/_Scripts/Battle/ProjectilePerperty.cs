@@ -18,7 +18,7 @@ public class ProjectilePerperty : MonoBehaviour
             yield return new WaitForSeconds(0.15f);
 			
         	//스킬이펙트 실제위치에 회전 없이 터트리기
-            GameObject effDamage = Instantiate(_playerActor.skillProperty.SkillDamageEffect) as GameObject;
+            GameObject effDamage = Instantiate(_playerActor.skillProperty.SkillDamageEffect);
 
             //이펙트위치 랜덤화..
             Vector3 ExplosionPos = _ExplosionPos + UnityEngine.Random.insideUnitSphere * 0.5f;
@@ -46,7 +46,7 @@ public class ProjectilePerperty : MonoBehaviour
             yield return new WaitForSeconds(0.15f);
 
             //스킬이펙트 실제위치에 회전 없이 터트리기
-            GameObject effDamage = Instantiate(_playerActor.skillProperty.SkillDamageEffect) as GameObject;
+            GameObject effDamage = Instantiate(_playerActor.skillProperty.SkillDamageEffect);
 
             //이펙트위치 랜덤화..
             Vector3 ExplosionPos = _ExplosionPos + UnityEngine.Random.insideUnitSphere * 0.5f;

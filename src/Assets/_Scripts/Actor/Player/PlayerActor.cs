@@ -447,7 +447,7 @@ public class PlayerActor : Actor
 
         if (ESkillStyle.Equals(Gloval.E_SKILL_STYLE.STYLE_LAZER))
         {
-            skillProperty.FireEffect = Instantiate(skillProperty.FireEffect) as GameObject;
+            skillProperty.FireEffect = Instantiate(skillProperty.FireEffect);
 
             skillProperty.FireEffect.transform.parent = this.transform;
             skillProperty.FireEffect.transform.localRotation = Quaternion.identity;
@@ -605,7 +605,7 @@ public class PlayerActor : Actor
 
         if (ESkillStyle.Equals(Gloval.E_SKILL_STYLE.STYLE_LAZER))
         {
-            skillProperty.FireEffect = Instantiate(skillProperty.FireEffect) as GameObject;
+            skillProperty.FireEffect = Instantiate(skillProperty.FireEffect);
 
             skillProperty.FireEffect.transform.parent = this.transform;
             skillProperty.FireEffect.transform.localRotation = Quaternion.identity;

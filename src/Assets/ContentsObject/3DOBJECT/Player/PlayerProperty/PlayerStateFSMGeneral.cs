@@ -279,7 +279,7 @@ public class PlayerStateFSMGeneral : FSMState
     public void CreateMeleeSkillEffect()
     {
 
-        GameObject MeleeEffect = (GameObject)GameObject.Instantiate(Owner.skillProperty.FireEffect);
+        GameObject MeleeEffect = GameObject.Instantiate(Owner.skillProperty.FireEffect);
         MeleeEffect.transform.position = new Vector3(transform.position.x, 0.3f, transform.position.z);
         MeleeEffect.transform.parent = transform;
         MeleeEffect.transform.localPosition = Vector3.zero;
@@ -290,7 +290,7 @@ public class PlayerStateFSMGeneral : FSMState
 
     public void CreateWeaponEffect()
     {
-        GameObject MeleeEffect = (GameObject)GameObject.Instantiate(Owner.skillProperty.FireEffect);
+        GameObject MeleeEffect = GameObject.Instantiate(Owner.skillProperty.FireEffect);
         MeleeEffect.transform.position = new Vector3(transform.position.x, 0.3f, transform.position.z);
         MeleeEffect.transform.forward = transform.forward;
 
@@ -307,7 +307,7 @@ public class PlayerStateFSMGeneral : FSMState
 
                 for (int i = 0; i < Owner.ProjectilDamageCount; i++)
                 {
-                    ProjectileEffect = (GameObject)GameObject.Instantiate(Owner.skillProperty.FireEffect);
+                    ProjectileEffect = GameObject.Instantiate(Owner.skillProperty.FireEffect);
                     ProjectileEffect.transform.parent = Owner.SkillEffStartPos;
                     ProjectileEffect.transform.localPosition = Vector3.zero;
                     ProjectileEffect.transform.localRotation = Quaternion.identity;
@@ -319,7 +319,7 @@ public class PlayerStateFSMGeneral : FSMState
              
                 break;
             case Gloval.E_SKILL_STYLE.STYLE_SPLASH:
-                ProjectileEffect = (GameObject)GameObject.Instantiate(Owner.skillProperty.FireEffect);
+                ProjectileEffect = GameObject.Instantiate(Owner.skillProperty.FireEffect);
                 ProjectileEffect.transform.position = transform.position;
                 ProjectileEffect.GetComponent<Projectile>().DamageEffect = Owner.skillProperty.SkillDamageEffect;
                 ProjectileEffect.GetComponent<Projectile>().ESkillStyle = Gloval.E_SKILL_STYLE.STYLE_SPLASH;
@@ -337,7 +337,7 @@ public class PlayerStateFSMGeneral : FSMState
             case Gloval.E_SKILL_STYLE.STYLE_GUIDE:
                 for (int i = 0; i < Owner.ProjectilDamageCount; i++)
                 {
-                    ProjectileEffect = (GameObject)GameObject.Instantiate(Owner.skillProperty.FireEffect);
+                    ProjectileEffect = GameObject.Instantiate(Owner.skillProperty.FireEffect);
                     ProjectileEffect.transform.parent = Owner.SkillEffStartPos;
                     ProjectileEffect.transform.localPosition = Vector3.zero;
                     ProjectileEffect.transform.localRotation = Quaternion.identity;
@@ -377,7 +377,7 @@ public class PlayerStateFSMGeneral : FSMState
         _Target = EnemyPathManager.Instance.AngelNearEnemy(gameObject);
         SphereCollider coll = null;
         float Dist = 0;
-        GameObject electronic = (GameObject)GameObject.Instantiate(Owner.skillProperty.FireEffect);
+        GameObject electronic = GameObject.Instantiate(Owner.skillProperty.FireEffect);
         electronic.GetComponent<Projectile>().ESkillStyle = Gloval.E_SKILL_STYLE.STYLE_CHAIN;
         coll = electronic.GetComponentInChildren<SphereCollider>();
 
