@@ -192,7 +192,6 @@ public class BattleStageManager
 				_DStatastics.GetExp += BResultDTO.GetExp;
 				_DStatastics.MoveStage += 1;
 				_DStatastics.KillEnemy += BResultDTO.KillCount;
-				_DStatastics.KillGiant = _DStatastics.KillGiant;
 				stageDTO = _Home();
 				break;
 		}
@@ -243,8 +242,7 @@ public class BattleStageManager
 	public static DataSpawn_base _getTutorialSpawn (int SpawnNo)
 	{
 		DataSpawn_base _Spawn_base = new DataSpawn_base();
-		int spawnIdx = SpawnNo;
-		_Spawn_base._set(spawnIdx);
+		_Spawn_base._set(SpawnNo);
 		
 		return _Spawn_base;
 	}
@@ -293,7 +291,7 @@ public class BattleStageManager
 		foreach (string Enemy in Elist)
 		{
 			_Enemy_base._set (int.Parse (Enemy));
-			if(_Enemy_base.Type == 5)
+			if(_Enemy_base.Type == (int)Gloval.e_EnemyType.E_BOSS)
 			{
 				_EnemyStatsDTO = EnemyStatsManager._getBossStatsAdd(_Enemy_base, _IProfileDTO);
 			}
@@ -343,7 +341,7 @@ public class BattleStageManager
 		{
 			DropDTO _DropDTO = new DropDTO();
 			
-			_DropDTO.DropType = 1;
+			_DropDTO.DropType = (int)Gloval.e_ItemType.E_GOLD;
 			_DropDTO.DropValue = 2;
 			
 			DropList.Add(_DropDTO);
@@ -360,7 +358,7 @@ public class BattleStageManager
 		
 		if(remainder == 0)
 		{
-			type = 1;
+			type = (int)Gloval.e_ItemType.E_GOLD;
 			return type;
 		}
 		if(remainder2 == 0)
@@ -369,16 +367,16 @@ public class BattleStageManager
 			
 			if(tempRandom == 0)
 			{
-				type = 3;
+				type = (int)Gloval.e_ItemType.E_HP;
 			}
 			else
 			{
-				type = 4;
+				type = (int)Gloval.e_ItemType.E_MP;
 			}
 			return type;
 		}
 		
-		type = -1;
+		type = (int)Gloval.e_ItemType.E_NONE;
 		return type;
 	}
 	public static float _getDropValue (int DropType, int olevel)
@@ -390,16 +388,16 @@ public class BattleStageManager
 			default :
 				DropValue = -1;
 				break;
-			case 1 :
+			case (int)Gloval.e_ItemType.E_GOLD :
 				DropValue = _getDropGold(olevel);
 				break;
-			case 2 :
+			case (int)Gloval.e_ItemType.E_KEY :
 				DropValue = _getDropKey(olevel);
 				break;
-			case 3 :
+			case (int)Gloval.e_ItemType.E_HP :
 				DropValue = _getDropLife(olevel);
 				break;
-			case 4 :
+			case (int)Gloval.e_ItemType.E_MP :
 				DropValue = _getDropMana(olevel);
 				break;
 		}

@@ -78,7 +78,7 @@ public class EnemyPathManager : MonoBehaviour
             {
 
                 GameObject go = null;
-                if (5 == _battledto.SpawnList[i].Type)
+                if ((int)Gloval.e_EnemyType.E_BOSS == _battledto.SpawnList[i].Type)
                 {
                     go = Instantiate(Resources.Load("SystemPrefab/HighEnemyActor")) as GameObject;
                 }
@@ -101,7 +101,7 @@ public class EnemyPathManager : MonoBehaviour
                 go.GetComponent<Actor>().CollCapsule.enabled = false;
 
 
-                if (5 == _battledto.SpawnList[i].Type)
+                if ((int)Gloval.e_EnemyType.E_BOSS == _battledto.SpawnList[i].Type)
                 {
                     HighEnemyActor actor = go.GetComponent<HighEnemyActor>();
                     actor.SpawnIdx = idx;
@@ -192,7 +192,6 @@ public class EnemyPathManager : MonoBehaviour
     public GameObject AngelNearEnemy(GameObject _go)
     {
         GameObject nearGo = null;
-        float nearAngle = 361;
         float angle = 0;
         float distance = 0;
         float minDist = Mathf.Infinity;
@@ -239,8 +238,7 @@ public class EnemyPathManager : MonoBehaviour
                 if (minDist > distance)
                 {
                     minDist = distance;
-                    nearAngle = angle;
-                    nearGo = values.Value.gameObject;
+                    nearGo = values.Value;
                 }
             }
         }
