@@ -347,13 +347,9 @@ public class PlayerActor : Actor
         equipdto = InvenEquipmentManager._getOne(IequipList, 0);
 
         //Stats
-        HeroStatsDTO statsdto = HeroStatsManager._Init();
-
-        Hstatsdto = new HeroStatsDTO();
-
-        Hstatsdto = statsdto;
-        CurrentLifePoint = Hstatsdto.LifeMax = statsdto.LifeMax;
-        CurrentManaPoint = Hstatsdto.ManaMax = statsdto.ManaMax;
+        Hstatsdto = HeroStatsManager._Init();
+        CurrentLifePoint = Hstatsdto.LifeMax;
+        CurrentManaPoint = Hstatsdto.ManaMax;
 
         //원소스탯
         UIManager.Instance.Gold.text = Profile.Gold.ToString();
@@ -487,11 +483,9 @@ public class PlayerActor : Actor
     public void GeneralDamage(Actor _EnemyActor)
     {
         CombatStatsManager cmanager = new CombatStatsManager();
-        CombatStatsDTO combatStatsDTO = new CombatStatsDTO();
+        CombatStatsDTO combatStatsDTO;
 
-        /// <summary>
-        /// 컨디션 액터 할당
-        /// </summary>
+        // 컨디션 액터 할당
         StateFSM.ConditionActor = _EnemyActor;
 
         if (_EnemyActor.GetType().Equals(typeof(EnemyActor)))
@@ -507,20 +501,13 @@ public class PlayerActor : Actor
         TweenAlphaHPBG.ResetToBeginning();
         TweenAlphaHPBG.PlayForward();
 
+        //튜토리얼 진행중일때는 리턴
         if (4023 > Profile.tutorial)
             return;
 
         CurrentLifePoint -= combatStatsDTO.Damage;
 
-        TweenAlphaHPBG.ResetToBeginning();
-        TweenAlphaHPBG.PlayForward();
-
         eCondition = (Gloval.E_CONDITION)combatStatsDTO.Cond_Type;
-
-        //튜토리얼 진행중일때는 리턴
-
-        if (4023 > Profile.tutorial)
-            return;
 
         GetHP();
 
@@ -553,9 +540,7 @@ public class PlayerActor : Actor
         TweenAlphaHPBG.ResetToBeginning();
         TweenAlphaHPBG.PlayForward();
 
-        /// <summary>
-        /// Condition Enemy Default
-        /// </summary>
+        // Condition Enemy Default
         StateFSM.ConditionActor.eCondition = (Gloval.E_CONDITION)combatStatsDTO.Cond_Type;
 
 

@@ -198,8 +198,7 @@ public class PlayerStateFSMGeneral : FSMState
 
 	public override IEnumerator OnPullCondition(float DurationTime,Vector3 Force)
 	{
-		if(Owner.isForce||Owner.eCondition==Gloval.E_CONDITION.E_PULL){}
-        else
+		if(!Owner.isForce && Owner.eCondition!=Gloval.E_CONDITION.E_PULL)
         {
             Owner.isForce = true;
             float StartTime = Time.time;
@@ -390,7 +389,7 @@ public class PlayerStateFSMGeneral : FSMState
                 
                 electronic.transform.localScale = new Vector3(1, 1, Dist);
                 electronic.transform.forward = (_Target.transform.position - _Tran.position).normalized;
-                electronic.transform.rotation = Quaternion.Euler(0, electronic.transform.eulerAngles.y, electronic.transform.eulerAngles.z); ;
+                electronic.transform.rotation = Quaternion.Euler(0, electronic.transform.eulerAngles.y, electronic.transform.eulerAngles.z);
             }
             else
             {
@@ -430,7 +429,6 @@ public class PlayerStateFSMGeneral : FSMState
             if (Time.time - MoveStartFrame >= Duration)
             {
                 TargetMovement.MeleeDirection = false;
-                transform.position = transform.position;
 
                 yield break;
 
@@ -585,7 +583,6 @@ public class PlayerStateFSMGeneral : FSMState
                 }
             }
 
-            CurrentATKAnimation = Owner.SkillAnimation;
             Owner.ProjectilDamageCount = Owner.skillProperty.DamageEffectCount;
         
 
