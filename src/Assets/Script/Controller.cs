@@ -49,8 +49,6 @@ public class Controller : MonoBehaviour {
     // The vertual controller's touch point (center)
     public Vector3 TouchPos; 
     
-    private static Dictionary<string, int> nk;
-    
     #region init
     // Use this for initialization
     private void Start () { 

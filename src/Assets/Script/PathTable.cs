@@ -140,15 +140,11 @@ public static class PathTable
     {
         AnimationEvent _PlayerAniEvent = _PlayerActor.Model.GetComponent<AnimationEvent>();
 
-        Transform aa = null;
-
         for (int i = 0; i < _EquipCount; ++i)
         {
             sb.Remove(0, sb.Length);
             sb.Append(CharacterPath);
             sb.Append(_ModelName[i]);
-
-            aa = _PlayerAniEvent.EquipTrans[i];
 
             GameObject weapon = GameObject.Instantiate(Resources.Load(sb.ToString())) as GameObject;
 
@@ -157,7 +153,7 @@ public static class PathTable
                 _PlayerActor.SkillEffStartPos = weapon.GetComponentInChildren<SkillEffectStartScript>().transform;
             }
             
-            weapon.transform.parent = aa;
+            weapon.transform.parent = _PlayerAniEvent.EquipTrans[i];
             weapon.transform.localPosition = Vector3.zero;
             weapon.transform.localRotation = Quaternion.identity;
         }
@@ -724,19 +720,19 @@ sb.Remove(0, sb.Length);
     }
     public static IEnumerator CreateKeyItem()
     {
-        int GoldCount = UnityEngine.Random.Range(10, 21);
+        int KeyCount = UnityEngine.Random.Range(10, 21);
 
         Vector3 DropPos = Vector3.zero;
         Transform ActorTran = InGameManager.Instance.playerActor.transform;
 
-        for (int i = 0; i < GoldCount; ++i)
+        for (int i = 0; i < KeyCount; ++i)
         {
 
-            GameObject GogoldEff = PathTable.GetDropItem((int)Gloval.e_ItemType.E_KEY, 0);
+            GameObject GoKeyEff = PathTable.GetDropItem((int)Gloval.e_ItemType.E_KEY, 0);
             DropPos = ActorTran.position + UnityEngine.Random.insideUnitSphere;
             DropPos = new Vector3(DropPos.x, 0.15f, DropPos.z);
 
-            GogoldEff.transform.position = DropPos;
+            GoKeyEff.transform.position = DropPos;
 
             yield return new WaitForSeconds(0.05f);
         }

@@ -16,9 +16,9 @@ public class InGameManager : MonoBehaviour
 		{
 			if(_Instance==null)
 			{
-				GameObject MapManager = Instantiate(Resources.Load("SystemPrefab/InGameManager")) as GameObject;
-				MapManager.name = "InGameManager";
-				_Instance = MapManager.GetComponent<InGameManager>();
+				GameObject go = Instantiate(Resources.Load("SystemPrefab/InGameManager")) as GameObject;
+				go.name = "InGameManager";
+				_Instance = go.GetComponent<InGameManager>();
 			}
 			return _Instance;
 		}
@@ -95,7 +95,6 @@ public class InGameManager : MonoBehaviour
 
         BattleStageDTO battledto = new BattleStageDTO();
         string StageName = string.Empty;
-        MainSoundControl SoundCtrl = Camera.main.GetComponentInChildren<MainSoundControl>();
 
         switch (portalDto.StageType)
         {
@@ -185,7 +184,7 @@ public class InGameManager : MonoBehaviour
 	                EnemyPathManager.Instance.SetEnemySpawnPos();
                     StageCleartran = InGameTheme.transform.FindChild("StartPortal");
 	                EnemyPathManager.Instance.InitEnemySpawn(battledto);
-					StartCoroutine(EnemyPathManager.Instance.EnemyStartAI(battledto.SpawnCount)); ;
+					StartCoroutine(EnemyPathManager.Instance.EnemyStartAI(battledto.SpawnCount));
 	                UIManager.Instance.HP.transform.parent.gameObject.SetActive(true);
 					playerActor.RefrashGauge();
 
