@@ -52,25 +52,18 @@ public class UIShop : MonoBehaviour {
 	//현재 상점에 셋팅된 정보 갱신
 	public void SetEquipSlot(){
 		
-		Dictionary<long, IWeaponDTO> temp_weaponlist = new Dictionary<long, IWeaponDTO>();
-		Dictionary<long, IArmorDTO> tesp_armorlist= new Dictionary<long, IArmorDTO>();
-		Dictionary<long, IFaceDTO> tesp_facelist = new Dictionary<long, IFaceDTO>();
-		Dictionary<long, IAmuletDTO> temp_amuletlist = new Dictionary<long, IAmuletDTO>();
-		Dictionary<long, IRingDTO> temp_ringlist = new Dictionary<long, IRingDTO>();
-		Dictionary<int, IEquipDTO> temp_equiplist = new Dictionary<int, IEquipDTO>();
-		
-		temp_weaponlist = InvenWeaponManager._getList();
-		tesp_armorlist = InvenArmorManager._getList();
-		tesp_facelist = InvenFaceManager._getList();
-		temp_amuletlist = InvenAmuletManager._getList();
-		temp_ringlist = InvenRingManager._getList();
-		temp_equiplist = InvenEquipmentManager._getList();
+		Dictionary<long, IWeaponDTO> temp_weaponlist = InvenWeaponManager._getList();
+		Dictionary<long, IArmorDTO> temp_armorlist = InvenArmorManager._getList();
+		Dictionary<long, IFaceDTO> temp_facelist = InvenFaceManager._getList();
+		Dictionary<long, IAmuletDTO> temp_amuletlist = InvenAmuletManager._getList();
+		Dictionary<long, IRingDTO> temp_ringlist = InvenRingManager._getList();
+		Dictionary<int, IEquipDTO> temp_equiplist = InvenEquipmentManager._getList();
 		
 		IEquipDTO temp_equip = InvenEquipmentManager._getOne(temp_equiplist, 0);//0번째, 즉 현재 셋팅된 것을 의미함.
 		
 		IWeaponDTO temp_weapon = InvenWeaponManager._getOne(temp_weaponlist, temp_equip.weapon_a_uno);
-		IArmorDTO temp_armor = InvenArmorManager._getOne(tesp_armorlist, temp_equip.armor_uno);
-		IFaceDTO temp_face = InvenFaceManager._getOne(tesp_facelist, temp_equip.face_uno);
+		IArmorDTO temp_armor = InvenArmorManager._getOne(temp_armorlist, temp_equip.armor_uno);
+		IFaceDTO temp_face = InvenFaceManager._getOne(temp_facelist, temp_equip.face_uno);
 		IAmuletDTO temp_amulet = InvenAmuletManager._getOne(temp_amuletlist, temp_equip.amulet_uno);
 		IRingDTO temp_ring= InvenRingManager._getOne(temp_ringlist, temp_equip.ring_uno);
 		
@@ -95,7 +88,7 @@ public class UIShop : MonoBehaviour {
 		}
 		
 		//기본으로 무기 판매 진열로 시작
-		SetShopList(0);
+		SetShopList((int)e_ShopItemType.E_SHOP_WEAPON);
 	}
 	
 	public void SetInfoTitle(UIAtlas _UiAtlas, ShopItemDTO _Shopitemdto){
@@ -127,7 +120,7 @@ public class UIShop : MonoBehaviour {
 		PathTable.UIPrefabShopListPaneCreate();
 		
 		UIManager.Instance.Shop.ShopEquipmentGrid.SetInvenWeaponList();
-		SetShopList(0);
+		SetShopList((int)e_ShopItemType.E_SHOP_WEAPON);
 	}
 	
 	//인벤토리내의 목걸이 목록 보기
@@ -135,7 +128,7 @@ public class UIShop : MonoBehaviour {
 		PathTable.UIPrefabShopListPaneCreate();
 		
 		UIManager.Instance.Shop.ShopEquipmentGrid.SetShopAmuletList();
-		SetShopList(1);
+		SetShopList((int)e_ShopItemType.E_SHOP_AMULET);
 	}
 	
 	//인벤토리내의 가면 목록 보기
@@ -143,7 +136,7 @@ public class UIShop : MonoBehaviour {
 		PathTable.UIPrefabShopListPaneCreate();
 		
 		UIManager.Instance.Shop.ShopEquipmentGrid.SetShopFaceList();
-		SetShopList(2);
+		SetShopList((int)e_ShopItemType.E_SHOP_FACE);
 	}
 	
 	//인벤토리내의 반지 목록 보기
@@ -151,7 +144,7 @@ public class UIShop : MonoBehaviour {
 		PathTable.UIPrefabShopListPaneCreate();
 		
 		UIManager.Instance.Shop.ShopEquipmentGrid.SetShopRingList();
-		SetShopList(3);
+		SetShopList((int)e_ShopItemType.E_SHOP_RING);
 	}
 	
 	//인벤토리내의 갑옷 목록 보기
@@ -159,7 +152,7 @@ public class UIShop : MonoBehaviour {
 		PathTable.UIPrefabShopListPaneCreate();
 		
 		UIManager.Instance.Shop.ShopEquipmentGrid.SetShopArmorList();
-		SetShopList(4);
+		SetShopList((int)e_ShopItemType.E_SHOP_ARMOR);
 	}
 	
 	public void SelectEquipmentEquip(){
@@ -200,9 +193,7 @@ public class UIShop : MonoBehaviour {
 
 		EquipWeaponSlot.spriteName = UIManager.Instance.CurrentSelectEquipObj.GetComponent<UIProperty>().IconSprite.GetComponent<UISprite>().spriteName;
 		
-		Dictionary<long, IWeaponDTO> temp_weaponlist = new Dictionary<long, IWeaponDTO>();
-
-		temp_weaponlist = InvenWeaponManager._getList();
+		Dictionary<long, IWeaponDTO> temp_weaponlist = InvenWeaponManager._getList();
 		
 		IWeaponDTO temp_weapon = InvenWeaponManager._getOne(temp_weaponlist, temp_equip.weapon_a_uno);
 		
@@ -258,9 +249,7 @@ public class UIShop : MonoBehaviour {
 		EquipFaceSlot.spriteName = UIManager.Instance.CurrentSelectEquipObj.GetComponent<UIProperty>().IconSprite.GetComponent<UISprite>().spriteName;
 		
 		
-		Dictionary<long, IFaceDTO> temp_facelist = new Dictionary<long, IFaceDTO>();
-
-		temp_facelist = InvenFaceManager._getList();
+		Dictionary<long, IFaceDTO> temp_facelist = InvenFaceManager._getList();
 		
 		IFaceDTO temp_face = InvenFaceManager._getOne(temp_facelist, temp_equip.face_uno);
 		
@@ -311,9 +300,7 @@ public class UIShop : MonoBehaviour {
 
 		EquipArmorSlot.spriteName = UIManager.Instance.CurrentSelectEquipObj.GetComponent<UIProperty>().IconSprite.GetComponent<UISprite>().spriteName;
 		
-		Dictionary<long, IArmorDTO> temp_armorlist = new Dictionary<long, IArmorDTO>();
-
-		temp_armorlist = InvenArmorManager._getList();
+		Dictionary<long, IArmorDTO> temp_armorlist = InvenArmorManager._getList();
 		
 		IArmorDTO temp_armor = InvenArmorManager._getOne(temp_armorlist, temp_equip.armor_uno);
 		
@@ -341,9 +328,7 @@ public class UIShop : MonoBehaviour {
 	
 		
 		if((temp_UI.IconSprite.atlas).name.Contains("Weapon")){
-			Dictionary<long, IWeaponDTO> temp_weaponlist = new Dictionary<long, IWeaponDTO>();
-	
-			temp_weaponlist = InvenWeaponManager._getList();
+			Dictionary<long, IWeaponDTO> temp_weaponlist = InvenWeaponManager._getList();
 			
 			if(InvenWeaponManager._Sell(temp_weaponlist, long.Parse(UIManager.Instance.CurrentSelectEquipObj.name))){
 				PriceBtn.SetActive(false);
@@ -356,9 +341,7 @@ public class UIShop : MonoBehaviour {
 				
 			}
 		}else if((temp_UI.IconSprite.atlas).name.Contains("Amulet")){
-			Dictionary<long, IAmuletDTO> temp_amuletlist = new Dictionary<long, IAmuletDTO>();
-	
-			temp_amuletlist = InvenAmuletManager._getList();
+			Dictionary<long, IAmuletDTO> temp_amuletlist = InvenAmuletManager._getList();
 			
 			if(InvenAmuletManager._Sell(temp_amuletlist, long.Parse(UIManager.Instance.CurrentSelectEquipObj.name))){
 				PriceBtn.SetActive(false);
@@ -371,9 +354,7 @@ public class UIShop : MonoBehaviour {
 				
 			}
 		}else if((temp_UI.IconSprite.atlas).name.Contains("Face")){
-			Dictionary<long, IFaceDTO> temp_facelist = new Dictionary<long, IFaceDTO>();
-
-			temp_facelist = InvenFaceManager._getList();
+			Dictionary<long, IFaceDTO> temp_facelist = InvenFaceManager._getList();
 			
 			if(InvenFaceManager._Sell(temp_facelist, long.Parse(UIManager.Instance.CurrentSelectEquipObj.name))){
 				PriceBtn.SetActive(false);
@@ -386,9 +367,7 @@ public class UIShop : MonoBehaviour {
 				
 			}
 		}else if((temp_UI.IconSprite.atlas).name.Contains("Ring")){
-			Dictionary<long, IRingDTO> temp_ringlist = new Dictionary<long, IRingDTO>();
-	
-			temp_ringlist = InvenRingManager._getList();
+			Dictionary<long, IRingDTO> temp_ringlist = InvenRingManager._getList();
 			
 			if(InvenRingManager._Sell(temp_ringlist, long.Parse(UIManager.Instance.CurrentSelectEquipObj.name))){
 				PriceBtn.SetActive(false);
@@ -401,9 +380,7 @@ public class UIShop : MonoBehaviour {
 				
 			}
 		}else if((temp_UI.IconSprite.atlas).name.Contains("Armor")){
-			Dictionary<long, IArmorDTO> temp_armorlist = new Dictionary<long, IArmorDTO>();
-
-			temp_armorlist = InvenArmorManager._getList();
+			Dictionary<long, IArmorDTO> temp_armorlist = InvenArmorManager._getList();
 			
 			if(InvenArmorManager._Sell(temp_armorlist, long.Parse(UIManager.Instance.CurrentSelectEquipObj.name))){
 				PriceBtn.SetActive(false);
@@ -434,22 +411,22 @@ public class UIShop : MonoBehaviour {
 			
 			switch(_ShopListIndex){
 				
-			case 0 :
+			case (int)e_ShopItemType.E_SHOP_WEAPON :
 				ShopList[i].IconSprite.atlas = GameManager.Instance.EquipWeaponAtlas;
 				break;
-			case 1 :
+			case (int)e_ShopItemType.E_SHOP_AMULET :
 				ShopList[i].IconSprite.atlas = GameManager.Instance.EquipAmuletAtlas;
 				break;
 			
-			case 2 :
+			case (int)e_ShopItemType.E_SHOP_FACE :
 				ShopList[i].IconSprite.atlas = GameManager.Instance.EquipFaceAtlas;
 				break;
 				
-			case 3 :
+			case (int)e_ShopItemType.E_SHOP_RING :
 				ShopList[i].IconSprite.atlas = GameManager.Instance.EquipRingAtlas;
 				break;
 				
-			case 4 :
+			case (int)e_ShopItemType.E_SHOP_ARMOR :
 				ShopList[i].IconSprite.atlas = GameManager.Instance.EquipArmorAtlas;
 				break;
 			}
@@ -468,7 +445,7 @@ public class UIShop : MonoBehaviour {
 			UnityEngine.Advertisements.Advertisement.Show("rewardedVideoZone", new UnityEngine.Advertisements.ShowOptions {
 				resultCallback = result => {
 					if(result == UnityEngine.Advertisements.ShowResult.Finished){
-						if(ServiceRewardManager._ADRewardCheck(1, GameManager.Instance.BillinDto.GoldToAD_Value)){
+						if(ServiceRewardManager._ADRewardCheck((int)Gloval.Reward_Type.Gold, GameManager.Instance.BillinDto.GoldToAD_Value)){
 							UIManager.Instance.Gold.text = InGameManager.Instance.playerActor.Profile.Gold.ToString();
 							BillingBtn.SetActive(false);
 							UIManager.Instance.SendMessage("CreateGoldItem", null, SendMessageOptions.DontRequireReceiver);
@@ -495,7 +472,7 @@ public class UIShop : MonoBehaviour {
 	}
 	
 	public void InAppReward(){
-		if(ServiceRewardManager._InAppRewardCheck(1, GameManager.Instance.BillinDto.KeyToInApp_Value)){
+		if(ServiceRewardManager._InAppRewardCheck((int)Gloval.Reward_Type.Gold, GameManager.Instance.BillinDto.KeyToInApp_Value)){
 			UIManager.Instance.Gold.text = InGameManager.Instance.playerActor.Profile.Gold.ToString();
 			BillingBtn.SetActive(false);
 			UIManager.Instance.SendMessage("CreateGoldItem", null, SendMessageOptions.DontRequireReceiver);
@@ -510,22 +487,22 @@ public class UIShop : MonoBehaviour {
 			
 			switch(InGameManager.Instance.ShopStagedto.ShopItemList[SelectItemIndex].ShopType){
 			
-				case 0 :
+				case (int)e_ShopItemType.E_SHOP_WEAPON :
 					UIManager.Instance.Shop.ShopEquipmentGrid.SetInvenWeaponList();	
 					break;
-				case 1 :
+				case (int)e_ShopItemType.E_SHOP_AMULET :
 					UIManager.Instance.Shop.ShopEquipmentGrid.SetShopAmuletList();
 					break;
 					
-				case 2 :
+				case (int)e_ShopItemType.E_SHOP_FACE :
 					UIManager.Instance.Shop.ShopEquipmentGrid.SetShopFaceList();
 					break;
 					
-				case 3 :
+				case (int)e_ShopItemType.E_SHOP_RING :
 					UIManager.Instance.Shop.ShopEquipmentGrid.SetShopRingList();
 					break;
 					
-				case 4 :
+				case (int)e_ShopItemType.E_SHOP_ARMOR :
 					UIManager.Instance.Shop.ShopEquipmentGrid.SetShopArmorList();
 					break;
 					

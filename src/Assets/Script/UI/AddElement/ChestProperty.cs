@@ -95,7 +95,7 @@ public class ChestProperty : MonoBehaviour {
 
     public void KeyInAppReward()
     {       
-        if (ServiceRewardManager._InAppRewardCheck(2, GameManager.Instance.BillinDto.KeyToInApp_Value))
+        if (ServiceRewardManager._InAppRewardCheck((int)Gloval.Reward_Type.Key, GameManager.Instance.BillinDto.KeyToInApp_Value))
         {
             UIManager.Instance.SendMessage("CreateKeyItem", SendMessageOptions.DontRequireReceiver);
             UIManager.Instance.Key.text = InGameManager.Instance.playerActor.Profile.Key.ToString();
@@ -119,7 +119,7 @@ public class ChestProperty : MonoBehaviour {
                     if (result == ShowResult.Finished)
                     {
                         // Reward the user for watching the ad to completion.
-                        if (ServiceRewardManager._ADRewardCheck(2, GameManager.Instance.BillinDto.KeyToAD_Value))
+                        if (ServiceRewardManager._ADRewardCheck((int)Gloval.Reward_Type.Key, GameManager.Instance.BillinDto.KeyToAD_Value))
                         {
                             UIManager.Instance.SendMessage("CreateKeyItem", SendMessageOptions.DontRequireReceiver);
                             UIManager.Instance.Key.text = InGameManager.Instance.playerActor.Profile.Key.ToString();
@@ -150,31 +150,31 @@ public class ChestProperty : MonoBehaviour {
                     switch (InGameManager.Instance.ChestStagedto.ChestList[i].RewardItemDTO.ItemType)
                     {
 
-                        case 1: // 무역품
+                        case (int)e_ChestItemType.E_CHEST_ITEM_GOLD: // 무역품
                             ChestPanelPro.ChestIcon.atlas = GameManager.Instance.InvenAtlas;
                             break;
-                        case 2: // 원자재
+                        case (int)e_ChestItemType.E_CHEST_ITEM_KEY: // 원자재
                             ChestPanelPro.ChestIcon.atlas = GameManager.Instance.InvenAtlas;
                             break;
-                        case 3: // weapon
+                        case (int)e_ChestItemType.E_CHEST_ITEM_WEAPON: // weapon
                             ChestPanelPro.ChestIcon.atlas = GameManager.Instance.EquipWeaponAtlas;
                             break;
-                        case 4: // armor
+                        case (int)e_ChestItemType.E_CHEST_ITEM_ARMOR: // armor
                             ChestPanelPro.ChestIcon.atlas = GameManager.Instance.EquipArmorAtlas;
                             break;
-                        case 5: // amulet
+                        case (int)e_ChestItemType.E_CHEST_ITEM_AMULET: // amulet
                             ChestPanelPro.ChestIcon.atlas = GameManager.Instance.EquipAmuletAtlas;
                             break;
-                        case 6: // ring
+                        case (int)e_ChestItemType.E_CHEST_ITEM_RING: // ring
                             ChestPanelPro.ChestIcon.atlas = GameManager.Instance.EquipRingAtlas;
                             break;
-                        case 7: // face
+                        case (int)e_ChestItemType.E_CHEST_ITEM_FACE: // face
                             ChestPanelPro.ChestIcon.atlas = GameManager.Instance.EquipFaceAtlas;
                             break;
-                        case 8: // stats
+                        case (int)e_ChestItemType.E_CHEST_ITEM_STATS: // stats
                             ChestPanelPro.ChestIcon.atlas = GameManager.Instance.StatsAtlas;
                             break;
-                        case 9: // skill
+                        case (int)e_ChestItemType.E_CHEST_ITEM_ABILITY: // skill
                             ChestPanelPro.ChestIcon.atlas = GameManager.Instance.AbilitySkillAtlas;
                             break;
                         default:Debug.Log("Not Found Reward Chest Item"); break;
