@@ -8,9 +8,4 @@ public class Option : MonoBehaviour {
     public GameObject SCREEN;
     public GameObject STATSTIC;
     public GameObject CLOUD;
-    
-    public Option()
-    {
-
-    }
 }

@@ -5,11 +5,6 @@ using System.Text.RegularExpressions;
 public class SkillDescGrid : MonoBehaviour {
     public GameObject Desc;
     public GameObject SkillStats;
-
-    public SkillDescGrid()
-    {
-
-    }
         
     public void SetSkillGrid(List<AWeaponDescDTO> _DescLIST )
     {

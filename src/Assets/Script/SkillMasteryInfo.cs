@@ -5,9 +5,4 @@ public class SkillMasteryInfo : MonoBehaviour {
     public UILabel  SkillMasteryInfoTitleName;
     public UISprite SkillMasteryIntoTitleTexture;
     public UILabel  SelectSkillMasteryDescription;
-
-    public SkillMasteryInfo()
-    {
-
-    }
 }

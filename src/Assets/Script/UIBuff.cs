@@ -4,9 +4,4 @@ public class UIBuff : MonoBehaviour
 {
     public GameObject   BGPanel;
     public GameObject   BuffPanel;
-
-    public UIBuff()
-    {
-
-    }
 }

@@ -6,11 +6,6 @@ public class UIControl : MonoBehaviour {
     public GameObject   AttackControl;
     public GameObject   Wealth;
 
-    public UIControl()
-    {
-   
-    }
-
     public void SetMoveControl(bool _IsActive)
     {
         MoveControl.SetActive(_IsActive);

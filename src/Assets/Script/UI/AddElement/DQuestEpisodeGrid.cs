@@ -6,11 +6,11 @@ public class DQuestEpisodeGrid : MonoBehaviour {
 
     public void SetDQuestEpisodeGrid(DQuestDTO _DQuestDto)
     {
-        if (base.transform.childCount > 0)
+        if (transform.childCount > 0)
         {
-            for (int i = 0; i < base.transform.childCount; i++)
+            for (int i = 0; i < transform.childCount; i++)
             {
-                Destroy(base.transform.GetChild(i).gameObject);
+                Destroy(transform.GetChild(i).gameObject);
             }
         }
 

@@ -26,7 +26,7 @@ public class DQuestGrid : MonoBehaviour {
                 createPrefab.gameObject.GetComponent<UIToggle>().startsActive = true;
                 createPrefab.IconLevel.text = "EPISODE I";
                 UIManager.Instance.CurrentDiaryObj = createPrefab.gameObject;
-                UIManager.Instance.DQuestEpisode = DiaryQuestManager._getOne(AreaDto, data.Key); ;
+                UIManager.Instance.DQuestEpisode = DiaryQuestManager._getOne(AreaDto, data.Key);
 
             }
 
