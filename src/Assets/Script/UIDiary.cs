@@ -23,7 +23,7 @@ public class UIDiary : MonoBehaviour
     [HideInInspector]
     public int  CurrentDiaryScenePrefabCount;
     [HideInInspector]
-    public int  CurrnetDiatuTutorialScenePrefabCount;
+    public int  CurrentDiaryTutorialScenePrefabCount;
     
     [HideInInspector]
     public DataQuest_base   _QuestBase = new DataQuest_base();
@@ -186,11 +186,10 @@ public class UIDiary : MonoBehaviour
 
     public void LoadScanePrefab( string _ScanePrefab )
     {
-        GameObject ScenePrefab = Instantiate(Resources.Load(PathTable.DQuestPath + _ScanePrefab )) as GameObject;
-        ScanePrefab = ScenePrefab;
-        ScenePrefab.transform.parent = UIManager.Instance.DiaryScenePanel.transform;
-        ScenePrefab.transform.localPosition = Vector3.zero;
-        ScenePrefab.transform.localScale = Vector3.one;
+        ScanePrefab = Instantiate(Resources.Load(PathTable.DQuestPath + _ScanePrefab )) as GameObject;
+        ScanePrefab.transform.parent = UIManager.Instance.DiaryScenePanel.transform;
+        ScanePrefab.transform.localPosition = Vector3.zero;
+        ScanePrefab.transform.localScale = Vector3.one;
     }
 
     public void DiaryLabelTween()

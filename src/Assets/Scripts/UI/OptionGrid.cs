@@ -57,12 +57,12 @@ public class OptionGrid : MonoBehaviour {
 		Dictionary<long, AStatsDTO> statsList = AbilityStatsManager._getList();
 		AStatsDTO statsdto = AbilityStatsManager._getOne(statsList, UIManager.Instance.SelectAbilityStatsuno);
 
-		UIProperty prpr = CreateItem(AttachPrefab);
-		if (prpr.IconSprite.atlas.name != "AbilityStats") {
-			prpr.IconSprite.GetComponent<UISprite>().atlas = GameManager.Instance.StatsAtlas.GetComponent<UIAtlas>();
+		UIProperty property = CreateItem(AttachPrefab);
+		if (property.IconSprite.atlas.name != "AbilityStats") {
+			property.IconSprite.GetComponent<UISprite>().atlas = GameManager.Instance.StatsAtlas.GetComponent<UIAtlas>();
 		}
-		prpr.IconSprite.spriteName = statsdto.Icon;
-		prpr.IconLevel.text = statsdto.Value.ToString();
+		property.IconSprite.spriteName = statsdto.Icon;
+		property.IconLevel.text = statsdto.Value.ToString();
 
 		GetComponent<UIGrid>().Reposition();
 	}
@@ -77,8 +77,8 @@ public class OptionGrid : MonoBehaviour {
 
 		CreateItem(AttachPrefab);
 		for (int i = 0; i < abilityMaxCount; i++) {
-			UIProperty prpr = CreateItem(item);
-			prpr.IconSprite.spriteName = string.Empty;
+			UIProperty property = CreateItem(item);
+			property.IconSprite.spriteName = string.Empty;
 		}
 		GetComponent<UIGrid>().Reposition();
 	}
@@ -96,10 +96,10 @@ public class OptionGrid : MonoBehaviour {
 
 		for (int i = 0; i < abilityMaxCount; i++) {
 			if (i == 0 && null != AttachPrefab) {
-				UIProperty prpr = CreateItem(AttachPrefab);
-				SetSkillAtlas(prpr);
-				prpr.IconSprite.spriteName = weapondto.Skill_Icon;
-				prpr.IconLevel.text = weapondto.Skill_Name;
+				UIProperty property = CreateItem(AttachPrefab);
+				SetSkillAtlas(property);
+				property.IconSprite.spriteName = weapondto.Skill_Icon;
+				property.IconLevel.text = weapondto.Skill_Name;
 			} else {
 				SetAbilityWeaponInfo(weapondto, i);
 			}
@@ -114,10 +114,10 @@ public class OptionGrid : MonoBehaviour {
 
 		for (int i = 0; i < abilityMaxCount; i++) {
 			if (i == 0 && null != AttachPrefab) {
-				UIProperty prpr = CreateItem(AttachPrefab);
-				SetSkillAtlas(prpr);
-				prpr.IconSprite.spriteName = shopItemdto.Skill_Icon;
-				prpr.IconLevel.text = shopItemdto.Skill_Name;
+				UIProperty property = CreateItem(AttachPrefab);
+				SetSkillAtlas(property);
+				property.IconSprite.spriteName = shopItemdto.Skill_Icon;
+				property.IconLevel.text = shopItemdto.Skill_Name;
 			} else {
 				ShopItemAbilityWeaponInfo(shopItemdto, i);
 			}
@@ -320,12 +320,12 @@ public class OptionGrid : MonoBehaviour {
 		return InGameManager.Instance.ShopStagedto.ShopItemList[UIManager.Instance.Shop.SelectItemIndex].ItemList[_Index];
 	}
 
-	private void SetSkillAtlas(UIProperty _Prpr)
+	private void SetSkillAtlas(UIProperty _Property)
 	{
-		if (!_Prpr.IconSprite.atlas.name.Contains("AbilitySkills")) {
+		if (!_Property.IconSprite.atlas.name.Contains("AbilitySkills")) {
 			UIAtlas skillAtlas = GameManager.Instance.AbilitySkillAtlas.GetComponent<UIAtlas>();
 			if (null != skillAtlas) {
-				_Prpr.IconSprite.atlas = skillAtlas;
+				_Property.IconSprite.atlas = skillAtlas;
 			}
 		}
 	}
@@ -366,10 +366,10 @@ public class OptionGrid : MonoBehaviour {
 		if (0 >= _Option)
 			return false;
 
-		UIProperty prpr = CreateItem(item);
-		prpr.IconSprite.atlas = _Atlas;
-		prpr.IconSprite.spriteName = AbilityIconName(_Option);
-		prpr.IconLevel.text = _Value;
+		UIProperty property = CreateItem(item);
+		property.IconSprite.atlas = _Atlas;
+		property.IconSprite.spriteName = AbilityIconName(_Option);
+		property.IconLevel.text = _Value;
 		return true;
 	}
 

@@ -8,58 +8,58 @@ public class STATSTICGrid : MonoBehaviour {
 		DStatstics 	dstatsdto = DiaryStaticsManager._GetStastics ();
 
 		for (int i=0; i<12; i++) {
-			UIProperty prpr = CreateItem(STATSTICPrefab);
-			prpr.transform.parent = this.transform;
+			UIProperty property = CreateItem(STATSTICPrefab);
+			property.transform.parent = this.transform;
 
 			switch(i)
 			{
 			case 0:
-				prpr.EtcLabel.text = "REMORTAL";
-				prpr.IconLevel.text = dstatsdto.ReMortal.ToString();				
+				property.EtcLabel.text = "REMORTAL";
+				property.IconLevel.text = dstatsdto.ReMortal.ToString();				
 				break;
 			case 1:
-				prpr.EtcLabel.text = "GET GOLD";
-				prpr.IconLevel.text = dstatsdto.GetGold.ToString();				
+				property.EtcLabel.text = "GET GOLD";
+				property.IconLevel.text = dstatsdto.GetGold.ToString();				
 				break;
 			case 2:
-				prpr.EtcLabel.text = "GET KEY";
-				prpr.IconLevel.text = dstatsdto.GetKey.ToString();				
+				property.EtcLabel.text = "GET KEY";
+				property.IconLevel.text = dstatsdto.GetKey.ToString();				
 				break;
 			case 3:
-				prpr.EtcLabel.text = "GET EXP";
-				prpr.IconLevel.text = dstatsdto.GetExp.ToString();				
+				property.EtcLabel.text = "GET EXP";
+				property.IconLevel.text = dstatsdto.GetExp.ToString();				
 				break;
 			case 4:
-				prpr.EtcLabel.text = "GET ITEM";
-				prpr.IconLevel.text = dstatsdto.GetItem.ToString();				
+				property.EtcLabel.text = "GET ITEM";
+				property.IconLevel.text = dstatsdto.GetItem.ToString();				
 				break;
 			case 5:
-				prpr.EtcLabel.text = "OPEN CHEST";
-				prpr.IconLevel.text = dstatsdto.OpenChest.ToString();				
+				property.EtcLabel.text = "OPEN CHEST";
+				property.IconLevel.text = dstatsdto.OpenChest.ToString();				
 				break;
 			case 6:
-				prpr.EtcLabel.text = "MOVE STAGE";
-				prpr.IconLevel.text = dstatsdto.MoveStage.ToString();				
+				property.EtcLabel.text = "MOVE STAGE";
+				property.IconLevel.text = dstatsdto.MoveStage.ToString();				
 				break;
 			case 7:
-				prpr.EtcLabel.text = "KILL ENEMYS";
-				prpr.IconLevel.text = dstatsdto.KillEnemy.ToString();				
+				property.EtcLabel.text = "KILL ENEMYS";
+				property.IconLevel.text = dstatsdto.KillEnemy.ToString();				
 				break;
 			case 8:
-				prpr.EtcLabel.text = "KILL GIANT";
-				prpr.IconLevel.text = dstatsdto.KillGiant.ToString();				
+				property.EtcLabel.text = "KILL GIANT";
+				property.IconLevel.text = dstatsdto.KillGiant.ToString();				
 				break;
 			case 9:
-				prpr.EtcLabel.text = "KILL RAID";
-				prpr.IconLevel.text = dstatsdto.KillRaid.ToString();				
+				property.EtcLabel.text = "KILL RAID";
+				property.IconLevel.text = dstatsdto.KillRaid.ToString();				
 				break;
 			case 10:
-				prpr.EtcLabel.text = "HIGH STAGE";
-				prpr.IconLevel.text = dstatsdto.HighStage.ToString();				
+				property.EtcLabel.text = "HIGH STAGE";
+				property.IconLevel.text = dstatsdto.HighStage.ToString();				
 				break;
 			case 11:
-				prpr.EtcLabel.text = "PLAY TIME";
-				prpr.IconLevel.text = dstatsdto.PlayTime.ToString();				
+				property.EtcLabel.text = "PLAY TIME";
+				property.IconLevel.text = dstatsdto.PlayTime.ToString();				
 				break;
 			default:
 				break;

@@ -87,9 +87,9 @@ public class UIManager : MonoBehaviour
         {
             if (null == _Instance)
             {
-                GameObject _InGameManager = Instantiate(Resources.Load("UIManager")) as GameObject;
-                _InGameManager.name = "InGameManager";
-                _Instance = _InGameManager.GetComponent<UIManager>();
+                GameObject go = Instantiate(Resources.Load("UIManager")) as GameObject;
+                go.name = "InGameManager";
+                _Instance = go.GetComponent<UIManager>();
             }
             return _Instance;
         }

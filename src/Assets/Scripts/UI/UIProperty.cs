@@ -148,9 +148,7 @@ public class UIProperty : MonoBehaviour {
 		
 		UIManager.Instance.CurrentDiaryObj = _Uno;
 		
-		Dictionary<long, DQuestDTO> temp_dquestepisodelist = new Dictionary<long, DQuestDTO>();
-		
-		temp_dquestepisodelist = DiaryQuestManager._getList();
+		Dictionary<long, DQuestDTO> temp_dquestepisodelist = DiaryQuestManager._getList();
 		
 		UIManager.Instance.DQuestEpisode = DiaryQuestManager._getOne(temp_dquestepisodelist, long.Parse( _Uno.name ));
 		

@@ -187,8 +187,6 @@ public class UIProfile : MonoBehaviour {
 
         pActor.RefrashGauge();
 
-        IProfileDTO profile = pActor.Profile;
-
         MasteryValue.ATKValue.text = hStats.AttackPoint.ToString();
         MasteryValue.DefValue.text = hStats.DefencePoint.ToString();
 
@@ -318,7 +316,6 @@ public class UIProfile : MonoBehaviour {
 
     public void SkillLevelUp()
     {
-        IProfileDTO profile = InGameManager.Instance.playerActor.Profile;
         long _key = long.Parse(UiProperty.gameObject.name);
         AStatsLevel = AbilityWeaponManager._SkillLevelUp(dicAweapon, _key);
 
@@ -341,8 +338,6 @@ public class UIProfile : MonoBehaviour {
             InGameManager.Instance.playerActor.Hstatsdto = HeroStatsManager._Init();
 
             PathTable.LevelUpEffect();
-
-            Dictionary<long, IWeaponDTO> _dicWeaponDTO = InvenWeaponManager._getList();
 
             IWeaponDTO _weapondto = InvenWeaponManager._refrashDTO(InGameManager.Instance.playerActor.equipdto.weapon_a_uno);
 
@@ -372,8 +367,6 @@ public class UIProfile : MonoBehaviour {
 
     public void AbilityStatsLevelUp()
     {
-        IProfileDTO profile = InGameManager.Instance.playerActor.Profile;
-
         AStatsLevel = AbilityStatsManager._StatsLevelUp(dicAstats, long.Parse(UiProperty.gameObject.name));
         if (0 >= AStatsLevel)
         {
