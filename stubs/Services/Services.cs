@@ -85,4 +85,3 @@ public static class InAppClient
     public static void BuyCashAndroid() { Debug.Log("In-app purchase: not paid"); }
     public static void BuyKeyCashAndroid() { Debug.Log("In-app purchase: not paid"); }
 }
-namespace UnityEngine.UI { internal class Placeholder { } }
