@@ -37,7 +37,7 @@ public class ServiceRewardManager
 		Dictionary<int, IProfileDTO> tmpProfileList = InvenProfileManager._getList();
 		IProfileDTO tmpProfileInfo = InvenProfileManager._getOne(tmpProfileList, 0);
 
-		if (RewardType == 1) 
+		if (RewardType == (int)Gloval.Reward_Type.Gold) 
 		{
 			tmpProfileInfo.Gold += ( 50 + ( 100 * tmpProfileInfo.StageLevel ) );
 		}
@@ -63,7 +63,7 @@ public class ServiceRewardManager
 		Dictionary<int, IProfileDTO> tmpProfileList = InvenProfileManager._getList();
 		IProfileDTO tmpProfileInfo = InvenProfileManager._getOne(tmpProfileList, 0);
 
-		if (RewardType == 1) 
+		if (RewardType == (int)Gloval.Reward_Type.Gold) 
 		{
 			tmpProfileInfo.Gold += ( 100 + ( 1000 * tmpProfileInfo.StageLevel ) );
 		}
@@ -156,9 +156,9 @@ public class ServiceRewardManager
 		tmpIWeaponInfo.Option1 = _RewardItemDTO.Option1;
 		tmpIWeaponInfo.Option2 = _RewardItemDTO.Option2;
 		tmpIWeaponInfo.Option3 = _RewardItemDTO.Option3;
-        tmpIWeaponInfo.Value1 = float.Parse(_RewardItemDTO.Value1.ToString());
-        tmpIWeaponInfo.Value2 = float.Parse(_RewardItemDTO.Value2.ToString());
-        tmpIWeaponInfo.Value3 = float.Parse(_RewardItemDTO.Value3.ToString());
+        tmpIWeaponInfo.Value1 = _RewardItemDTO.Value1;
+        tmpIWeaponInfo.Value2 = _RewardItemDTO.Value2;
+        tmpIWeaponInfo.Value3 = _RewardItemDTO.Value3;
 		tmpIWeaponInfo.Skill_Index = _RewardItemDTO.Skill_Idx;
 		tmpIWeaponInfo.HandType = _RewardItemDTO.HandType;
 		tmpIWeaponInfo.Prefab_L = _RewardItemDTO.LPrefab;			
@@ -359,7 +359,6 @@ public class ServiceRewardManager
 	public static void _AddBuyWeapon(ShopItemDTO _ShopItemInfo)
 	{
     	Dictionary<long, IWeaponDTO> tmpInvenDic = InvenWeaponManager._getList();
-    	Dictionary<long, AWeaponDTO> tmpAbilityDic = AbilityWeaponManager._getList();
 		IWeaponDTO tmpIWeaponInfo = new IWeaponDTO ();
 		DataWeapon_base tmpDataWeapon_base = new DataWeapon_base ();
 		DataWeapon_skill tmpDataWeapon_skill = new DataWeapon_skill ();
@@ -369,9 +368,9 @@ public class ServiceRewardManager
 		tmpIWeaponInfo.Option1 = _ShopItemInfo.Option1;
 		tmpIWeaponInfo.Option2 = _ShopItemInfo.Option2;
 		tmpIWeaponInfo.Option3 = _ShopItemInfo.Option3;
-        tmpIWeaponInfo.Value1 = float.Parse(_ShopItemInfo.Value1.ToString());
-        tmpIWeaponInfo.Value2 = float.Parse(_ShopItemInfo.Value2.ToString());
-        tmpIWeaponInfo.Value3 = float.Parse(_ShopItemInfo.Value3.ToString());
+        tmpIWeaponInfo.Value1 = _ShopItemInfo.Value1;
+        tmpIWeaponInfo.Value2 = _ShopItemInfo.Value2;
+        tmpIWeaponInfo.Value3 = _ShopItemInfo.Value3;
 		tmpIWeaponInfo.Skill_Index = _ShopItemInfo.Skill_Idx;
 		tmpIWeaponInfo.HandType = _ShopItemInfo.HandType;
 		tmpIWeaponInfo.Prefab_L = _ShopItemInfo.LPrefab;			
