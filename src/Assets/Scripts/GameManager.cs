@@ -266,7 +266,7 @@ public class GameManager : MonoBehaviour
 
 	}
 
-    IEnumerator CoBannerShow()
+    IEnumerator CoInterstitialShow()
     {
         while(true)
         {
@@ -283,7 +283,7 @@ public class GameManager : MonoBehaviour
 
     public IEnumerator CoInterShow()
     {
-        yield return StartCoroutine(CoBannerShow());
+        yield return StartCoroutine(CoInterstitialShow());
 
         yield break;
     }

@@ -231,8 +231,6 @@ public class Tutorial : MonoBehaviour
 			UIManager.Instance.TutorialObjArrow = Instantiate(Resources.Load(PathTable.EffectPath + "eff_tutorial_guide")) as GameObject;
 		}
 		UIManager.Instance.TutorialObjArrow.transform.parent = Profile.transform;
-		
-		UIManager.Instance.TutorialObjArrow.transform.parent = Profile.transform;
 		UIManager.Instance.TutorialObjArrow.transform.localPosition = Vector3.zero;
 		UIManager.Instance.TutorialObjArrow.transform.localRotation = Quaternion.identity;
 		UIManager.Instance.TutorialObjArrow.transform.localScale = Vector3.one;

@@ -16,7 +16,7 @@ public class PortalTrigger : ColliderBase
                     GetComponent<BoxCollider>().enabled = false;
                     if (4022 < player.Profile.tutorial || player.Profile.tutorial == 4012)
                     {
-                        if ((null != UIManager.Instance.TutorialArrow))
+                        if (null != UIManager.Instance.TutorialArrow)
                         {
                             Destroy(UIManager.Instance.TutorialArrow);
                         }
@@ -238,7 +238,7 @@ public class PortalTrigger : ColliderBase
                     foreach (AnimationState state in ObjAni)
                     {
                         if (state.clip.name.Contains("close")) { ObjAni.Play(state.clip.name); break; }
-                    };
+                    }
                     Destroy(UIManager.Instance.Profile.gameObject);
                     break;
                 case "Shop":

@@ -22,11 +22,11 @@ public class InvenSwitchButton : MonoBehaviour
                 equipdtoCache = InvenEquipmentManager._changeEquip(equipdtoCache, "weapon", uno);
                 //장착한 무기, 타겟 무기 스위치
                 string targetSprite = GetComponent<UIProperty>().IconSprite.GetComponent<UISprite>().spriteName;
-                string WeaponName = gameObject.name;
+                string targetName = gameObject.name;
                 GetComponent<UIProperty>().IconSprite.GetComponent<UISprite>().spriteName = UIManager.Instance.InvenEquipObjs.CurrentWeapon.GetComponent<UIProperty>().IconSprite.GetComponent<UISprite>().spriteName;
                 UIManager.Instance.InvenEquipObjs.CurrentWeapon.GetComponent<UIProperty>().IconSprite.GetComponent<UISprite>().spriteName = targetSprite;
                 gameObject.name = UIManager.Instance.InvenEquipObjs.CurrentWeapon.name;
-                UIManager.Instance.InvenEquipObjs.CurrentWeapon.name = WeaponName;
+                UIManager.Instance.InvenEquipObjs.CurrentWeapon.name = targetName;
 
 
                 equipdtoCache = InvenEquipmentManager._changeEquip(equipdtoCache, "weapon_a", uno);
@@ -52,10 +52,10 @@ public class InvenSwitchButton : MonoBehaviour
                 
                 equipdtoCache = InvenEquipmentManager._changeEquip(equipdtoCache, "face", uno);
                 string targetSprite = GetComponent<UIProperty>().IconSprite.GetComponent<UISprite>().spriteName;
-                string WeaponName = gameObject.name;
+                string targetName = gameObject.name;
                 GetComponent<UIProperty>().IconSprite.GetComponent<UISprite>().spriteName = UIManager.Instance.InvenEquipObjs.CurrentFace.GetComponent<UIProperty>().IconSprite.GetComponent<UISprite>().spriteName;
                 gameObject.name = UIManager.Instance.InvenEquipObjs.CurrentFace.name;
-                UIManager.Instance.InvenEquipObjs.CurrentFace.name = WeaponName;
+                UIManager.Instance.InvenEquipObjs.CurrentFace.name = targetName;
                 UIManager.Instance.InvenEquipObjs.CurrentFace.GetComponent<UIProperty>().IconSprite.GetComponent<UISprite>().spriteName = targetSprite;
 
 
@@ -75,14 +75,13 @@ public class InvenSwitchButton : MonoBehaviour
                 GetComponent<UIToggle>().Set(false);
                 UIManager.Instance.Selectuno = uno = long.Parse(gameObject.name); // 해당 슬롯 Uno
                 UIManager.Instance.SelectEquipType = 2;
-                InvenEquipmentManager temp = new InvenEquipmentManager();
                 IEquipDTO equipdtoCache = InvenEquipmentManager._getOne(GameManager.Instance.playerActor.IequipList, 0);
                 equipdtoCache = InvenEquipmentManager._changeEquip(equipdtoCache, "armor", uno);
                 string targetSprite = GetComponent<UIProperty>().IconSprite.GetComponent<UISprite>().spriteName;
-                string WeaponName = gameObject.name;
+                string targetName = gameObject.name;
                 GetComponent<UIProperty>().IconSprite.GetComponent<UISprite>().spriteName = UIManager.Instance.InvenEquipObjs.CurrentArmor.GetComponent<UIProperty>().IconSprite.GetComponent<UISprite>().spriteName;
                 gameObject.name = UIManager.Instance.InvenEquipObjs.CurrentArmor.name;
-                UIManager.Instance.InvenEquipObjs.CurrentArmor.name = WeaponName;
+                UIManager.Instance.InvenEquipObjs.CurrentArmor.name = targetName;
                 UIManager.Instance.InvenEquipObjs.CurrentArmor.GetComponent<UIProperty>().IconSprite.GetComponent<UISprite>().spriteName = targetSprite;
                 equipdtoCache = InvenEquipmentManager._changeEquip(equipdtoCache, "armor", uno);
                 Dictionary<long, IArmorDTO> armorIDicCache = InvenArmorManager._getList();
