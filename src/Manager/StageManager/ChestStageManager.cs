@@ -137,7 +137,7 @@ public class ChestStageManager {
 		RewardItemDTO _RewardItemDTO = new RewardItemDTO ();
 				
 		//--------
-		_RewardItemDTO.ItemType = 1;
+		_RewardItemDTO.ItemType = (int)e_ChestItemType.E_CHEST_ITEM_GOLD;
 		_RewardItemDTO.ItemAtlas = 1;
 		_RewardItemDTO.ItemIcon = "icon_gold";
 		_RewardItemDTO.ItemName = "Gold Mine";
@@ -214,7 +214,7 @@ public class ChestStageManager {
 
 		//--------
 		_RewardItemDTO.ItemIndex = WeaponIndex;
-		_RewardItemDTO.ItemType = 3;
+		_RewardItemDTO.ItemType = (int)e_ChestItemType.E_CHEST_ITEM_WEAPON;
 		_RewardItemDTO.ItemAtlas = int.Parse (_DataWeapon_base.Atlas);
 		_RewardItemDTO.ItemIcon = _DataWeapon_base.Icon;
 		_RewardItemDTO.ItemName = "Hidden Weapon";
@@ -273,7 +273,7 @@ public class ChestStageManager {
 		
 		//--------
 		_RewardItemDTO.ItemIndex = ArmorIndex;
-		_RewardItemDTO.ItemType = 4;
+		_RewardItemDTO.ItemType = (int)e_ChestItemType.E_CHEST_ITEM_ARMOR;
 		_RewardItemDTO.ItemAtlas = int.Parse (_DataArmor_base.Atlas);
 		_RewardItemDTO.ItemIcon = _DataArmor_base.Icon;
 		_RewardItemDTO.ItemName = "Hidden Armor";
@@ -329,7 +329,7 @@ public class ChestStageManager {
 
 		//--------
 		_RewardItemDTO.ItemIndex = AmuletIndex;
-		_RewardItemDTO.ItemType = 5;
+		_RewardItemDTO.ItemType = (int)e_ChestItemType.E_CHEST_ITEM_AMULET;
 		_RewardItemDTO.ItemAtlas = int.Parse (_DataAmulet_base.Atlas);
 		_RewardItemDTO.ItemIcon = _DataAmulet_base.Icon;
 		_RewardItemDTO.ItemName = "Hidden Amulet";
@@ -385,7 +385,7 @@ public class ChestStageManager {
 		
 		//--------
 		_RewardItemDTO.ItemIndex = RingIndex;
-		_RewardItemDTO.ItemType = 6;
+		_RewardItemDTO.ItemType = (int)e_ChestItemType.E_CHEST_ITEM_RING;
 		_RewardItemDTO.ItemAtlas = int.Parse (_DataRing_base.Atlas);
 		_RewardItemDTO.ItemIcon = _DataRing_base.Icon;
 		_RewardItemDTO.ItemName = "Hidden Ring";
@@ -441,7 +441,7 @@ public class ChestStageManager {
 		
 		//--------
 		_RewardItemDTO.ItemIndex = FaceIndex;
-		_RewardItemDTO.ItemType = 7;
+		_RewardItemDTO.ItemType = (int)e_ChestItemType.E_CHEST_ITEM_FACE;
 		_RewardItemDTO.ItemAtlas = int.Parse (_DataFace_base.Atlas);
 		_RewardItemDTO.ItemIcon = _DataFace_base.Icon;
 		_RewardItemDTO.ItemName = "Hidden Face";

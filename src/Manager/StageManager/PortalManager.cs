@@ -15,8 +15,6 @@ public class PortalManager {
 
 		_PortalInfo = new PortalDTO();
 
-		Dictionary<long, DQuestDTO> DQuestDictionary = DiaryQuestManager._getList ();
-
 		Dictionary<int, IProfileDTO> IProfileDictionary = InvenProfileManager._getList();
 		IProfileDTO _IProfileDTO = InvenProfileManager._getOne (IProfileDictionary, 0);
 	

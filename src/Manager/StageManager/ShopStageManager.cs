@@ -51,23 +51,23 @@ public class ShopStageManager
         ShopItemList _Ring = new ShopItemList();
         ShopItemList _Armor = new ShopItemList();
 
-        _Weapon.ShopType = 0;
+        _Weapon.ShopType = (int)e_ShopItemType.E_SHOP_WEAPON;
         _Weapon.ItemList = _getShopWeaponList(ThemeNo, StageLevel, Recycle);
         _ShopItemList.Add(_Weapon);
 
-        _Amulet.ShopType = 1;
+        _Amulet.ShopType = (int)e_ShopItemType.E_SHOP_AMULET;
         _Amulet.ItemList = _getShopAmuletList(ThemeNo, StageLevel, Recycle);
         _ShopItemList.Add(_Amulet);
 
-        _Face.ShopType = 2;
+        _Face.ShopType = (int)e_ShopItemType.E_SHOP_FACE;
         _Face.ItemList = _getShopFaceList(ThemeNo, StageLevel, Recycle);
         _ShopItemList.Add(_Face);
 
-        _Ring.ShopType = 3;
+        _Ring.ShopType = (int)e_ShopItemType.E_SHOP_RING;
         _Ring.ItemList = _getShopRingList(ThemeNo, StageLevel, Recycle);
         _ShopItemList.Add(_Ring);
 
-        _Armor.ShopType = 4;
+        _Armor.ShopType = (int)e_ShopItemType.E_SHOP_ARMOR;
         _Armor.ItemList = _getShopArmorList(ThemeNo, StageLevel, Recycle);
         _ShopItemList.Add(_Armor);
 
@@ -89,11 +89,9 @@ public class ShopStageManager
         {
             ShopItemDTO ShopitemDto = new ShopItemDTO();
                 //아이템 타입 확률이도록 D.Table에서 끌어옴 = value1
-                int CurTheme = ThemeNo;
-                int Experience = Recycle;
 
                 int sum = 13000;
-                int cur_theme = CurTheme;
+                int cur_theme = ThemeNo;
                 if (cur_theme > 14)
                 {
                     cur_theme = 14;
@@ -119,25 +117,25 @@ public class ShopStageManager
                 maxValue1 = DtableArr2.Length;
                 randValue1 = UnityEngine.Random.Range(minValue1, maxValue1);
 
-                int ad1 = 100000;
-                long ad2 = long.Parse(DtableArr2[randValue1]);
-                int ad4 = 1;
+                int ability_line = 100000;
+                long ability_Ref_Highest = long.Parse(DtableArr2[randValue1]);
+                int ability_class = 1;
 
-                AWeaponDTO dto = AbilityWeaponManager._getOne(AbilityWeaponList, ad2);
-                int LCheck = dto.Level / 3;
-                if (LCheck >= 5)
-                    ad4 = 5;
-                else if (LCheck >= 4)
-                    ad4 = 4;
-                else if (LCheck >= 3)
-                    ad4 = 3;
-                else if (LCheck >= 2)
-                    ad4 = 2;
+                AWeaponDTO dto = AbilityWeaponManager._getOne(AbilityWeaponList, ability_Ref_Highest);
+                int ability_lv = dto.Level / 3;
+                if (ability_lv >= 5)
+                    ability_class = 5;
+                else if (ability_lv >= 4)
+                    ability_class = 4;
+                else if (ability_lv >= 3)
+                    ability_class = 3;
+                else if (ability_lv >= 2)
+                    ability_class = 2;
 
-                int resultValue3 = ad1 * int.Parse(DtableArr2[randValue1]) + ad4;
+                int resultValue3 = ability_line * int.Parse(DtableArr2[randValue1]) + ability_class;
 
                 ShopitemDto.ItemIndex = resultValue1;
-                ShopitemDto.ItemType = 0;
+                ShopitemDto.ItemType = (int)e_ShopItemType.E_SHOP_WEAPON;
                 ShopitemDto.ItemAtlas = int.Parse(DWBdto.Atlas);
                 ShopitemDto.ItemIcon = DWBdto.Icon;
                 ShopitemDto.ItemName = DWBdto.Name;
@@ -182,10 +180,8 @@ public class ShopStageManager
         {
             ShopItemDTO ShopitemDto = new ShopItemDTO();
             //아이템 타입 확률이도록 D.Table에서 끌어옴 = value1
-            int CurTheme = ThemeNo;
-            int Experience = Recycle;
             int sum = 17000;
-            int cur_theme = CurTheme;
+            int cur_theme = ThemeNo;
 
             if (cur_theme > 6)
             {
@@ -206,7 +202,7 @@ public class ShopStageManager
             DFBdto._set(resultValue6);
 
             ShopitemDto.ItemIndex = resultValue6;
-            ShopitemDto.ItemType = 2;
+            ShopitemDto.ItemType = (int)e_ShopItemType.E_SHOP_FACE;
             ShopitemDto.ItemAtlas = int.Parse(DFBdto.Atlas);
             ShopitemDto.ItemIcon = DFBdto.Icon;
             ShopitemDto.ItemName = DFBdto.Name;
@@ -242,12 +238,9 @@ public class ShopStageManager
         {
             ShopItemDTO ShopitemDto = new ShopItemDTO();
 
-            int CurTheme = ThemeNo;
-            int Experience = Recycle;
-
             //아이템 타입 확률이도록 D.Table에서 끌어옴 = value1
             int sum = 14000;
-            int cur_theme = CurTheme;
+            int cur_theme = ThemeNo;
             if (cur_theme > 10)
             {
                 cur_theme = 10;
@@ -262,16 +255,16 @@ public class ShopStageManager
             int randValue6 = UnityEngine.Random.Range(minValue6, maxValue6);
             int resultValue6 = int.Parse(DtableArr6[randValue6]);
 
-            DataArmor_base DFBdto = new DataArmor_base();
-            DFBdto._set(resultValue6);
+            DataArmor_base DABdto = new DataArmor_base();
+            DABdto._set(resultValue6);
 
             ShopitemDto.ItemIndex = resultValue6;
-            ShopitemDto.ItemType = 4;
-            ShopitemDto.ItemAtlas = int.Parse(DFBdto.Atlas);
-            ShopitemDto.ItemIcon = DFBdto.Icon;
-            ShopitemDto.ItemName = DFBdto.Name;
+            ShopitemDto.ItemType = (int)e_ShopItemType.E_SHOP_ARMOR;
+            ShopitemDto.ItemAtlas = int.Parse(DABdto.Atlas);
+            ShopitemDto.ItemIcon = DABdto.Icon;
+            ShopitemDto.ItemName = DABdto.Name;
 
-            EquipOptionSet _equipOption = _getEquipOptionSet(ThemeNo, DFBdto.Type, StageLevel, Recycle);
+            EquipOptionSet _equipOption = _getEquipOptionSet(ThemeNo, DABdto.Type, StageLevel, Recycle);
 
             ShopitemDto.Option1 = _equipOption.OptionType[0];
             ShopitemDto.Option2 = _equipOption.OptionType[1];
@@ -302,13 +295,11 @@ public class ShopStageManager
         for (int i = 0; i < 3; i++)
         {
             ShopItemDTO ShopitemDto = new ShopItemDTO();
-            int CurTheme = ThemeNo;
-            int Experience = Recycle;
 
             //아이템 타입 확률이도록 D.Table에서 끌어옴 = value1
 
             int sum = 15000;
-            int cur_theme = CurTheme;
+            int cur_theme = ThemeNo;
             if (cur_theme > 6)
             {
                 cur_theme = 6;
@@ -323,16 +314,16 @@ public class ShopStageManager
             int randValue6 = UnityEngine.Random.Range(minValue6, maxValue6);
             int resultValue6 = int.Parse(DtableArr6[randValue6]);
 
-            DataAmulet_base DFBdto = new DataAmulet_base();
-            DFBdto._set(resultValue6);
+            DataAmulet_base DAMdto = new DataAmulet_base();
+            DAMdto._set(resultValue6);
 
             ShopitemDto.ItemIndex = resultValue6;
-            ShopitemDto.ItemType = 1;
-            ShopitemDto.ItemAtlas = int.Parse(DFBdto.Atlas);
-            ShopitemDto.ItemIcon = DFBdto.Icon;
-            ShopitemDto.ItemName = DFBdto.Name;
+            ShopitemDto.ItemType = (int)e_ShopItemType.E_SHOP_AMULET;
+            ShopitemDto.ItemAtlas = int.Parse(DAMdto.Atlas);
+            ShopitemDto.ItemIcon = DAMdto.Icon;
+            ShopitemDto.ItemName = DAMdto.Name;
 
-            EquipOptionSet _equipOption = _getEquipOptionSet(ThemeNo, DFBdto.Type, StageLevel, Recycle);
+            EquipOptionSet _equipOption = _getEquipOptionSet(ThemeNo, DAMdto.Type, StageLevel, Recycle);
 
             ShopitemDto.Option1 = _equipOption.OptionType[0];
             ShopitemDto.Option2 = _equipOption.OptionType[1];
@@ -364,12 +355,9 @@ public class ShopStageManager
         {
             ShopItemDTO ShopitemDto = new ShopItemDTO();
 
-            int CurTheme = ThemeNo;
-            int Experience = Recycle;
-
             //아이템 타입 확률이도록 D.Table에서 끌어옴 = value1
             int sum = 16000;
-            int cur_theme = CurTheme;
+            int cur_theme = ThemeNo;
             if (cur_theme > 6)
             {
                 cur_theme = 6;
@@ -384,16 +372,16 @@ public class ShopStageManager
             int randValue6 = UnityEngine.Random.Range(minValue6, maxValue6);
             int resultValue6 = int.Parse(DtableArr6[randValue6]);
 
-            DataRing_base DFBdto = new DataRing_base();
-            DFBdto._set(resultValue6);
+            DataRing_base DRBdto = new DataRing_base();
+            DRBdto._set(resultValue6);
 
             ShopitemDto.ItemIndex = resultValue6;
-            ShopitemDto.ItemType = 3;
-            ShopitemDto.ItemAtlas = int.Parse(DFBdto.Atlas);
-            ShopitemDto.ItemIcon = DFBdto.Icon;
-            ShopitemDto.ItemName = DFBdto.Name;
+            ShopitemDto.ItemType = (int)e_ShopItemType.E_SHOP_RING;
+            ShopitemDto.ItemAtlas = int.Parse(DRBdto.Atlas);
+            ShopitemDto.ItemIcon = DRBdto.Icon;
+            ShopitemDto.ItemName = DRBdto.Name;
 
-            EquipOptionSet _equipOption = _getEquipOptionSet(ThemeNo, DFBdto.Type, StageLevel, Recycle);
+            EquipOptionSet _equipOption = _getEquipOptionSet(ThemeNo, DRBdto.Type, StageLevel, Recycle);
 
             ShopitemDto.Option1 = _equipOption.OptionType[0];
             ShopitemDto.Option2 = _equipOption.OptionType[1];
