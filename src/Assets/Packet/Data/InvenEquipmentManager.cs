@@ -16,7 +16,6 @@ public class InvenEquipmentManager
         Dictionary<string, List<string>> _LocalList = DataLoader.getInvenDoc();
         _LocalList.TryGetValue("Iequip", out LocalList);
 
-        int key = 0;
         for (int i = 0; i < LocalList.Count; i++)
         {
             IEquipDTO data = new IEquipDTO();

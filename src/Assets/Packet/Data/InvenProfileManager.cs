@@ -16,7 +16,6 @@ public class InvenProfileManager
         Dictionary<string, List<string>> _LocalList = DataLoader.getInvenDoc();
         _LocalList.TryGetValue("Iprofile", out LocalList);
 
-        int key = 0;
         for (int i = 0; i < LocalList.Count; i++)
         {
             IProfileDTO data = new IProfileDTO();

@@ -21,7 +21,6 @@ public class InvenWeaponManager
         Dictionary<string, List<string>> _LocalList = DataLoader.getInvenDoc();
         _LocalList.TryGetValue("Iweapon", out LocalList);
 
-        int key = 0;
         for (int i = 0; i < LocalList.Count; i++)
         {
             IWeaponDTO data = new IWeaponDTO();
@@ -74,10 +73,8 @@ public class InvenWeaponManager
     }
     // ------------------------------------------------------------------
     public static IWeaponDTO _refrashDTO (long weapon_uno) {
-        Dictionary<long, IWeaponDTO> currentList = new Dictionary<long, IWeaponDTO>();
+        Dictionary<long, IWeaponDTO> currentList = _getList();
         Dictionary<long, IWeaponDTO> list = new Dictionary<long, IWeaponDTO>();
-
-        currentList = _getList();
 
         foreach (KeyValuePair<long, IWeaponDTO> kvp in currentList)
         {

@@ -37,8 +37,7 @@ public class AbilityInventoryManager
 	{
 		dtoList = new Dictionary<long, AInvenDTO>();
 
-		Dictionary<string,List<string>> DLoader = new Dictionary<string,List<string>>();
-		DLoader = DataLoader.getAbilityDoc();
+		Dictionary<string,List<string>> DLoader = DataLoader.getAbilityDoc();
 		
 		
 		DLoader.TryGetValue("Ainventory", out LocalList);
@@ -56,19 +55,13 @@ public class AbilityInventoryManager
 			dto.Level = int.Parse(stringsplit[1]);
 			dto.Value = float.Parse(stringsplit[1]);
 			
-			Ability_Inven. _set(number);
+			Ability_Inven._set(number);
 			
-			int count1 = Ability_Inven.Index;
-			int count2 = Ability_Inven.Type;
-			string count3 = Ability_Inven.Atlas;
-			string count4 = Ability_Inven.Icon;
-			string count5 = Ability_Inven.Name;
-			
-			dto.Index = count1;
-			dto.Type = count2;
-			dto.Atlas = count3;
-			dto.Icon = count4;
-			dto.Name = count5;
+			dto.Index = Ability_Inven.Index;
+			dto.Type = Ability_Inven.Type;
+			dto.Atlas = Ability_Inven.Atlas;
+			dto.Icon = Ability_Inven.Icon;
+			dto.Name = Ability_Inven.Name;
 			
 			
 			dtoList.Add(dto.uno,dto);
