@@ -10,7 +10,6 @@ public class DiaryOptionManager  {
 		Dictionary<string, List<string>> _dictionary = DataLoader.getDiaryDoc ();
 		_dictionary.TryGetValue ("Doption", out LocalList);
 		
-		DOptionDTO dto = new DOptionDTO ();
 		string[] _optionarray;
 		_optionarray = LocalList[0].Split('|');
 		OptionDTO.Option_BGM = int.Parse(_optionarray[0]);

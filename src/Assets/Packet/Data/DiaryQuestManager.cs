@@ -87,11 +87,6 @@ public class DiaryQuestManager  {
 		
 		List<DQuestInfo> Quest = new List<DQuestInfo> ();
 		
-		dto.uno  = dto.uno ; // 키 값
-		dto.GroupNo  = dto.GroupNo ; // 메인 스테이지가 아닌 경우 곂칠 때 사용하러 만들어둔거
-		dto.Icon  = dto.Icon ; // 메인 아이콘
-		
-		
 		string[] _Questidxs;
 		_Questidxs = dto.Dialog_idxs.Split('/'); //리스트로 바꿔서 가지고 있고 또 말로 바꿔서 줘야한다.
 		
